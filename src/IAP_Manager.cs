@@ -1,0 +1,294 @@
+using System;
+using UnityEngine;
+using UnityEngine.Purchasing;
+using UnityEngine.Purchasing.Extension;
+
+public class IAP_Manager : MonoBehaviour, IStoreListener
+{
+	public static string kProductIDConsumable = "consumable";
+	public static string kProductIDNonConsumable = "nonconsumable";
+	public static string kProductIDSubscription = "subscription";
+
+	public static string wisp100 = "wisp300";
+	public static string wisp200 = "wisp200";
+
+	public BarUpgrade barUpg_Scr;
+
+	private static string kProductNameAppleSubscription =  "com.unity3d.subscription.new";
+	private static string kProductNameGooglePlaySubscription =  "com.unity3d.subscription.original";
+
+	public GameObject DoubleFlick_PurchaseButton;
+	public GameObject DoubleFlick_PurchasedText;
+	public GameObject DoubleFlick_PurchasedLite;
+
+	private static IStoreController m_StoreController;          // The Unity Purchasing system.
+	private static IExtensionProvider m_StoreExtensionProvider; // The store-specific Purchasing subsystems.
+
+	public static IAP_Manager Instance;
+
+	void Start()
+	{
+		Instance = this;
+
+		// If we haven't set up the Unity Purchasing reference
+		if (m_StoreController == null)
+		{
+			// Begin to configure our connection to Purchasing
+			InitializePurchasing();
+		}
+
+		CheckDoubleFlick_Cond ();
+	}
+
+	public void InitializePurchasing() 
+	{
+		// If we have already connected to Purchasing ...
+		if (IsInitialized())
+		{
+			// ... we are done here.
+			return;
+		}
+
+		// Create a builder, first passing in a suite of Unity provided stores.
+		var builder = ConfigurationBuilder.Instance(StandardPurchasingModule.Instance());
+		// Add a product to sell / restore by way of its identifier.
+		builder.AddProduct("1000wisps", ProductType.Consumable);
+		builder.AddProduct("100wisps", ProductType.Consumable);
+		builder.AddProduct("200wisps", ProductType.Consumable);
+		builder.AddProduct("500wisps", ProductType.Consumable);
+
+		builder.AddProduct("doubleflick", ProductType.Consumable);
+		// Kick off the remainder of the set-up with an asynchrounous call, passing the configuration 
+		// and this class' instance. Expect a response either in OnInitialized or OnInitializeFailed.
+		UnityPurchasing.Initialize(this, builder);
+	}
+
+
+	private bool IsInitialized()
+	{
+		// Only say we are initialized if both the Purchasing references are set.
+		return m_StoreController != null && m_StoreExtensionProvider != null;
+	}
+
+	public void Buy1000Wisps(){
+		BuyProductID ("1000wisps");
+	}
+
+	public void Buy100Wisps(){
+		BuyProductID ("100wisps");
+	}
+
+	public void Buy200Wisps(){
+		BuyProductID ("200wisps");
+	}
+
+	public void Buy500Wisps(){
+		BuyProductID ("500wisps");
+	}
+
+	public void BuyDouble_Flick(){
+		BuyProductID ("doubleflick");
+	}
+
+	public void BuyConsumable()
+	{
+		// Buy the consumable product using its general identifier. Expect a response either 
+		// through ProcessPurchase or OnPurchaseFailed asynchronously.
+		BuyProductID(kProductIDConsumable);
+	}
+		
+	public void BuyNonConsumable()
+	{
+		// Buy the non-consumable product using its general identifier. Expect a response either 
+		// through ProcessPurchase or OnPurchaseFailed asynchronously.
+		BuyProductID(kProductIDNonConsumable);
+	}
+		
+	public void BuySubscription()
+	{
+		// Buy the subscription product using its the general identifier. Expect a response either 
+		// through ProcessPurchase or OnPurchaseFailed asynchronously.
+		BuyProductID(kProductIDSubscription);
+	}
+		
+	private void BuyProductID(string productId)
+	{
+		// If Purchasing has been initialized ...
+		if (IsInitialized())
+		{
+			// ... look up the Product reference with the general product identifier and the Purchasing 
+			// system's products collection.
+			Product product = m_StoreController.products.WithID(productId);
+
+			// If the look up found a product for this device's store and that product is ready to be sold ... 
+			if (product != null && product.availableToPurchase)
+			{
+				Debug.Log(string.Format("Purchasing product asychronously: '{0}'", product.definition.id));
+				// ... buy the product. Expect a response either through ProcessPurchase or OnPurchaseFailed 
+				// asynchronously.
+				m_StoreController.InitiatePurchase(product);
+			}
+			// Otherwise ...
+			else
+			{
+				// ... report the product look-up failure situation  
+				Debug.Log("BuyProductID: FAIL. Not purchasing product, either is not found or is not available for purchase");
+			}
+		}
+		// Otherwise ...
+		else
+		{
+			// ... report the fact Purchasing has not succeeded initializing yet. Consider waiting longer or 
+			// retrying initiailization.
+			Debug.Log("BuyProductID FAIL. Not initialized.");
+		}
+	}
+
+
+	// Restore purchases previously made by this customer. Some platforms automatically restore purchases, like Google. 
+	// Apple currently requires explicit purchase restoration for IAP, conditionally displaying a password prompt.
+	public void RestorePurchases()
+	{
+		// If Purchasing has not yet been set up ...
+		if (!IsInitialized())
+		{
+			// ... report the situation and stop restoring. Consider either waiting longer, or retrying initialization.
+			Debug.Log("RestorePurchases FAIL. Not initialized.");
+			return;
+		}
+
+		// If we are running on an Apple device ... 
+		if (Application.platform == RuntimePlatform.IPhonePlayer || 
+			Application.platform == RuntimePlatform.OSXPlayer)
+		{
+			// ... begin restoring purchases
+			Debug.Log("RestorePurchases started ...");
+
+			// Fetch the Apple store-specific subsystem.
+			var apple = m_StoreExtensionProvider.GetExtension<IAppleExtensions>();
+			// Begin the asynchronous process of restoring purchases. Expect a confirmation response in 
+			// the Action<bool> below, and ProcessPurchase if there are previously purchased products to restore.
+			apple.RestoreTransactions((result) => {
+				// The first phase of restoration. If no more responses are received on ProcessPurchase then 
+				// no purchases are available to be restored.
+				Debug.Log("RestorePurchases continuing: " + result + ". If no further messages, no purchases available to restore.");
+			});
+		}
+		// Otherwise ...
+		else
+		{
+			// We are not running on an Apple device. No work is necessary to restore purchases.
+			Debug.Log("RestorePurchases FAIL. Not supported on this platform. Current = " + Application.platform);
+		}
+	}
+
+
+	//  
+	// --- IStoreListener
+	//
+
+	public void OnInitialized(IStoreController controller, IExtensionProvider extensions)
+	{
+		// Purchasing has succeeded initializing. Collect our Purchasing references.
+		Debug.Log("OnInitialized: PASS");
+
+		// Overall Purchasing system, configured with products for this application.
+		m_StoreController = controller;
+		// Store specific subsystem, for accessing device-specific store features.
+		m_StoreExtensionProvider = extensions;
+	}
+
+
+	public void OnInitializeFailed(InitializationFailureReason error)
+	{
+		// Purchasing set-up has not succeeded. Check error for reason. Consider sharing this reason with the user.
+		Debug.Log("OnInitializeFailed InitializationFailureReason:" + error);
+	}
+
+
+	public PurchaseProcessingResult ProcessPurchase(PurchaseEventArgs args)
+	{
+		if (String.Equals(args.purchasedProduct.definition.id, "1000wisps", StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+			Debug.Log ("Congrats you bought 1000 Wisps!!");
+
+			barUpg_Scr.pW1 ();
+		}
+
+		else if (String.Equals(args.purchasedProduct.definition.id, "100wisps", StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+			Debug.Log ("Congrats you bought 100 Wisps!!");
+
+			barUpg_Scr.pW2 ();
+		}
+
+		else if (String.Equals(args.purchasedProduct.definition.id, "200wisps", StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+			Debug.Log ("Congrats you bought 200 Wisps!!");
+
+			barUpg_Scr.pW3 ();
+		}
+
+		else if (String.Equals(args.purchasedProduct.definition.id, "500wisps", StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+			Debug.Log ("Congrats you bought 500 Wisps!!");
+
+			barUpg_Scr.pW4 ();
+		}
+
+		else if (String.Equals(args.purchasedProduct.definition.id, "doubleflick", StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+			Debug.Log ("Congrats you bought Double Flick!!");
+
+			barUpg_Scr.pW5 ();
+			CheckDoubleFlick_Cond ();
+		}
+
+		// Or ... a non-consumable product has been purchased by this user.
+		else if (String.Equals(args.purchasedProduct.definition.id, kProductIDNonConsumable, StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+		}
+		// Or ... a subscription product has been purchased by this user.
+		else if (String.Equals(args.purchasedProduct.definition.id, kProductIDSubscription, StringComparison.Ordinal))
+		{
+			Debug.Log(string.Format("ProcessPurchase: PASS. Product: '{0}'", args.purchasedProduct.definition.id));
+		}
+		// Or ... an unknown product has been purchased by this user.
+		else 
+		{
+			Debug.Log(string.Format("ProcessPurchase: FAIL. Unrecognized product: '{0}'", args.purchasedProduct.definition.id));
+		}
+
+		// Return a flag indicating whether this product has completely been received, or if the application needs 
+		// to be reminded of this purchase at next app launch. Use PurchaseProcessingResult.Pending when still 
+		// saving purchased products to the cloud, and when that save is delayed. 
+		return PurchaseProcessingResult.Complete;
+	}
+
+
+	public void OnPurchaseFailed(Product product, PurchaseFailureReason failureReason)
+	{
+		// A product purchase attempt did not succeed. Check failureReason for more detail. Consider sharing 
+		// this reason with the user to guide their troubleshooting actions.
+		Debug.Log(string.Format("OnPurchaseFailed: FAIL. Product: '{0}', PurchaseFailureReason: {1}", product.definition.storeSpecificId, failureReason));
+	}
+
+	public void CheckDoubleFlick_Cond(){
+		if (PlayerPrefs.GetInt ("PurchaseDoubleFlick") == 1) {
+			DoubleFlick_PurchaseButton.SetActive (false);
+			DoubleFlick_PurchasedText.SetActive (true);
+			DoubleFlick_PurchasedLite.SetActive (true);
+		} else {
+			DoubleFlick_PurchaseButton.SetActive (true);
+			DoubleFlick_PurchasedText.SetActive (false);
+			DoubleFlick_PurchasedLite.SetActive (false);
+		}
+	}
+
+}
