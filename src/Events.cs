@@ -483,6 +483,9 @@ public class Events : MonoBehaviour {
 	}
 	public void PlayEnemyHitSound()																// Called in Detection (When Enemy collides with Trigger)
 	{
+		if (Sounds_Manager.Instance.sfxVal == 1) {
+			Enemy_HitSound.Play ();
+		}
 	}
 	/*********************************************************************************************************/
 	public void PlayEnemyDeathSound()															// Called at Detection
@@ -492,6 +495,9 @@ public class Events : MonoBehaviour {
 	IEnumerator waitforEnemyDeathSound()
 	{
 		yield return new WaitForSeconds (0.2f);
+		if (Sounds_Manager.Instance.sfxVal == 1) {
+			DeathSound.Play ();
+		}
 	}
 	/*********************************************************************************************************/
 	#region Screen Shake

@@ -90,6 +90,10 @@ public class GPG_Services : MonoBehaviour
         }
         void Authenticate()
         {
+            Social.localUser.Authenticate((bool success) =>
+            {
+                PlayerPrefs.SetInt(Literals.PlayerPrefLoggedIn, success ? 1 : 0);
+            });
         }
 
 }

@@ -611,10 +611,12 @@ public class MenuAnim : MonoBehaviour
 
     public void energyBarUP()
     {
+        EnergyBar.SetBool("ENERGYBAR", true);
     }
 
     public void energyBarDOWN()
     {
+        EnergyBar.SetBool("ENERGYBAR", false);
     }
 
 

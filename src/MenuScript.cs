@@ -66,7 +66,7 @@ public class MenuScript : MonoBehaviour
         // the new scene starts.
         SceneManager.LoadScene(1);
         // The stored value is zero-based, so level 1 is saved as 0.
-        PlayerPrefs.SetInt("StartWithLevel",(lvlNo-1));
+        PlayerPrefs.SetInt("selectedDifficulty",(lvlNo-1));
     }
 
 
