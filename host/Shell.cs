@@ -160,7 +160,7 @@ public static class Shell
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (f.DeclaringType.Assembly != typeof(Engine).Assembly || c.GetType().Assembly == typeof(Engine).Assembly)
 					line.Append(" " + f.Name + "=" + Value(f.GetValue(c)));
-			if (c is Text || c is Image || c is Slider || c is InputField || c is Toggle || c is Dropdown || c is Transform)
+			if (c is Text || c is Image || c is Slider || c is InputField || c is Toggle || c is Dropdown)
 				foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (p.GetIndexParameters().Length == 0 && p.CanRead) line.Append(" " + p.Name + "=" + Value(p.GetValue(c)));
 			Out.WriteLine(line);

@@ -217,11 +217,12 @@ public static partial class GamePlayScene
 		Modes.LBParticle = Menu.LBParticle;
 
 		// The story scroll that opens in story mode; its button starts story play.
-		GameObject scroll = Obj("ScrollCanvas", MenuCanvas, false);
+		GameObject scroll = Obj("ScrollCanvas", null, false);
 		Menu.ScrollCanvas = scroll;
 		Modes.ScrollCanvas = scroll;
 		Modes.SC = Anim(scroll);
 		Modes.StoryButtons = AnimObj("StoryButtons", scroll);
+		Button("StoryStart", Modes.StoryButtons.gameObject, Entry.startDirect_Gameplay);
 
 		Menu.store = Obj("store", MenuCanvas, false);
 		Menu.CoverWV = Obj("CoverWV", MenuCanvas, false);
@@ -265,6 +266,7 @@ public static partial class GamePlayScene
 		Menu.InGameLowerPanel = Anim(InGameLower);
 
 		Button("Flick", InGameCanvas, Events.detect_Collision);
+		Button("EndlessStart", InGameCanvas, Entry.StartEndless_Mode);
 		Events.LifeBarImage = Picture("LifeBar", InGameUpper);
 		Events.LifeText = Label("LifeText", InGameUpper);
 		Events.WispCount_Text = Label("WispCount", InGameUpper, "0");
