@@ -21,4 +21,92 @@ public class MenuTests : GameTest
 		Assert.Contains("[ads] interstitial loaded", Printed);
 		Assert.InRange(Object("HandEntry").transform.position.x, -6.5f, -5.5f);
 	}
+
+	[Fact]
+	public void SettingsTogglesSaveMarkAndMute()
+	{
+		Start();
+		Play("wait 1", "toggle MusicToggle", "toggle SfxToggle");
+		Assert.Equal(0, PlayerPrefs.GetInt("Music"));
+		Assert.Equal(0, PlayerPrefs.GetInt("Sfx"));
+		Assert.True(Object("OffLine_Music").activeSelf);
+		Assert.True(Object("OffLine_SFX").activeSelf);
+		Assert.True(Find<AudioSource>("MenuBG").mute);
+		Assert.True(Find<AudioSource>("GameplayBG").mute);
+		Play("toggle MusicToggle");
+		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+		Assert.False(Object("OffLine_Music").activeSelf);
+		Assert.False(Find<AudioSource>("MenuBG").mute);
+	}
+
+	[Fact]
+	public void ModeButtonsSwitchHighlightsAndPanelsCloseEachOther()
+	{
+		Start();
+		Play("wait 1", "click EndlessMode");
+		Assert.False(ModeChanger.instance.StoryMode);
+		Assert.True(Object("EndlessSelected_Highlight").activeSelf);
+		Assert.False(Object("StorySelected_Highlight").activeSelf);
+		Assert.True(Find<Animator>("PlayPanel").GetBool("PLAY"));
+		Play("click StoryMode");
+		Assert.True(Object("StorySelected_Highlight").activeSelf);
+		Assert.False(Find<Animator>("PlayPanel").GetBool("PLAY"));
+
+		Play("click SettingsButton");
+		Assert.True(Find<Animator>("SettingsButtons").GetBool("Sett"));
+		Play("click LeaderBoardButton");
+		Assert.False(Find<Animator>("SettingsButtons").GetBool("Sett"));
+		Assert.True(Find<Animator>("LeaderBoardButtons").GetBool("LB"));
+		Play("click ModeButton");
+		Assert.False(Find<Animator>("LeaderBoardButtons").GetBool("LB"));
+		Assert.True(Find<Animator>("ModeChange").GetBool("MC"));
+	}
+
+	static float Now { get { return (float)System.DateTime.Now.TimeOfDay.TotalSeconds; } }
+
+	[Fact]
+	public void PlaySpendsOneEnergyStepThenStartsThePlayTransition()
+	{
+		Start("GamePlay", Float("InitialStep", 5), Float("TAD", Now + 30));
+		Play("wait 1");
+		Assert.StartsWith("0:", Find<Text>("EnergyTimer5").text);
+		Play("click Play", "wait 3");
+		Assert.Equal(4f, PlayerPrefs.GetFloat("InitialStep"));
+		Assert.True(MenuAnim.Instance.gameplayReady);
+		Assert.True(Object("InGameCanvas").activeSelf);
+	}
+
+	[Fact]
+	public void PlayWithOneStepLeftStaysInTheMenu()
+	{
+		Start("GamePlay", Float("InitialStep", 1), Float("TAD", Now + 30));
+		Play("wait 1", "click Play", "wait 3");
+		Assert.Equal(1f, EnergyBar.Instance.currentStep);
+		Assert.False(Object("InGameCanvas").activeSelf);
+	}
+
+	[Fact]
+	public void EnergyCatchesUpOneStepPerTenSecondsAway()
+	{
+		Start("GamePlay", Float("InitialStep", 3), Float("TAD", Now - 35));
+		Play("wait 0.1");
+		Assert.InRange(EnergyBar.Instance.currentStep, 6f, 7f);
+	}
+
+	[Fact]
+	public void IntroDialogueStepsOnNextAndItsEndReturnsToTheMenu()
+	{
+		Start();
+		Play("wait 1", "click Intro", "wait 1");
+		Assert.StartsWith("huhahaha", Find<Text>("DeathDialogue").text);
+		Assert.False(Shell.Execute("click Next"));
+		Play("wait 1", "click Next", "wait 2.5");
+		Assert.StartsWith("apocalypse", Find<Text>("HandDialogue").text);
+		Play("click Next", "wait 1.5", "click Next", "wait 1.5");
+		Assert.Equal("good luck with that!!", Find<Text>("HandDialogue").text);
+		Play("click Next", "wait 2");
+		Assert.False(Object("StoryCanvas").activeSelf);
+		Assert.Equal(1, PlayerPrefs.GetInt("FirstRun"));
+		Assert.True(Object("MenuCanvas").activeSelf);
+	}
 }

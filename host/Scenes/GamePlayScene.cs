@@ -20,6 +20,7 @@ public static partial class GamePlayScene
 	public static BarUpgrade Upgrade;
 	public static IAP_Manager Store;
 	public static ModeChanger Modes;
+	public static GPG_Services GPG;
 
 	public static void Build()
 	{
@@ -52,7 +53,6 @@ public static partial class GamePlayScene
 		Entry.HandEntryspeed = 6;
 
 		Hand = Obj("Hand", HandRoot, tag: "Player");
-		Hand.transform.position = new Vector3(-6, 0, 0);
 		HandBehaviour = Hand.Add<HandBehaviour>();
 		Events = Hand.Add<Events>();
 		Entry.HandObj = Hand;
@@ -104,7 +104,7 @@ public static partial class GamePlayScene
 		Sounds.GameplayStartSound = Sound("GameplayStartSound", sounds);
 		Sounds.PanelTransitionSound = Sound("PanelTransitionSound", sounds, 0.5f);
 
-		Obj("GPG_Services").Add<GPG_Services>();
+		GPG = Obj("GPG_Services").Add<GPG_Services>();
 		GameObject ads = Obj("AdMobAds");
 		ads.Add<AdmobAds>();
 		Entry.AdMobAds = ads;
@@ -196,7 +196,8 @@ public static partial class GamePlayScene
 		Menu.musicOn = Obj("MusicOn", music);
 		Menu.musicOff = Obj("MusicOff", music);
 		Menu.OffLine_Music = Obj("OffLine_Music", music, false);
-		Toggle musicToggle = Obj("MusicToggle", music).Add<Toggle>();
+		// A toggle that is on marks the sound off, as MenuAnim.bool_changed reads it.
+		Toggle musicToggle = Obj("MusicToggle", music).Add<Toggle>(t => t.isOn = false);
 		musicToggle.onValueChanged.AddListener(Menu.bool_changed);
 		BG_Toggle menuMusic = music.Add<BG_Toggle>();
 		menuMusic.BG_Sound = Sounds.MenuBG;
@@ -205,7 +206,7 @@ public static partial class GamePlayScene
 		Menu.sfxOn = Obj("SfxOn", sfx);
 		Menu.sfxOff = Obj("SfxOff", sfx);
 		Menu.OffLine_SFX = Obj("OffLine_SFX", sfx, false);
-		Toggle sfxToggle = Obj("SfxToggle", sfx).Add<Toggle>();
+		Toggle sfxToggle = Obj("SfxToggle", sfx).Add<Toggle>(t => t.isOn = false);
 		sfxToggle.onValueChanged.AddListener(Menu.bool_changed2);
 		sfxToggle.onValueChanged.AddListener(on => Sounds.Update_Music_Settings());
 
