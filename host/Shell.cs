@@ -39,27 +39,29 @@ public static class Shell
 			case "click":
 				Button button = Find<Button>(arg);
 				if (button == null || !button.interactable || !button.enabled) return Fail("no active, interactable button " + arg);
-				button.onClick.Invoke();
+				Send(() => button.onClick.Invoke());
 				return true;
 			case "toggle":
 				Toggle toggle = Find<Toggle>(arg);
 				if (toggle == null) return Fail("no active toggle " + arg);
-				toggle.isOn = !toggle.isOn;
+				Send(() => toggle.isOn = !toggle.isOn);
 				return true;
 			case "choose":
 				Dropdown dropdown = Find<Dropdown>(arg);
 				if (dropdown == null) return Fail("no active dropdown " + arg);
-				dropdown.value = (int)Number(rest);
+				int index = (int)Number(rest);
+				Send(() => dropdown.value = index);
 				return true;
 			case "type":
 				InputField field = Find<InputField>(arg);
 				if (field == null) return Fail("no active input field " + arg);
-				field.text = rest ?? "";
+				Send(() => field.text = rest ?? "");
 				return true;
 			case "slide":
 				Slider slider = Find<Slider>(arg);
 				if (slider == null) return Fail("no active slider " + arg);
-				slider.value = Number(rest);
+				float v = Number(rest);
+				Send(() => slider.value = v);
 				return true;
 			case "hold":
 				KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), arg, true);
@@ -75,6 +77,13 @@ public static class Shell
 				return true;
 		}
 		return Fail("unknown command: " + line.Trim());
+	}
+
+	// A tap's handlers run as the event system runs them: an exception is logged and the game goes on.
+	static void Send(Action tap)
+	{
+		try { tap(); }
+		catch (Exception e) { Out.WriteLine("Error: " + e.GetType().Name + ": " + e.Message + " " + (e.StackTrace ?? "").Split('\n')[0].Trim()); }
 	}
 
 	static bool Fail(string message)
@@ -160,7 +169,7 @@ public static class Shell
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 				if (f.DeclaringType.Assembly != typeof(Engine).Assembly || c.GetType().Assembly == typeof(Engine).Assembly)
 					line.Append(" " + f.Name + "=" + Value(f.GetValue(c)));
-			if (c is Text || c is Image || c is Slider || c is InputField || c is Toggle || c is Dropdown)
+			if (c is Text || c is Image || c is Slider || c is InputField || c is Toggle || c is Dropdown || c is AudioSource)
 				foreach (PropertyInfo p in c.GetType().GetProperties(BindingFlags.Instance | BindingFlags.Public | BindingFlags.DeclaredOnly))
 					if (p.GetIndexParameters().Length == 0 && p.CanRead) line.Append(" " + p.Name + "=" + Value(p.GetValue(c)));
 			Out.WriteLine(line);

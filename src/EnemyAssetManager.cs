@@ -342,6 +342,7 @@ public class EnemyAssetManager : MonoBehaviour
         // Waits 5 s after a boss death before the next tier, and cancels any pending normal tier
         // change so d is not raised twice.
         yield return new WaitForSeconds(5f);
+        isBossActive = false;
         //difficulty ++
         d += 1;
         if (PlayerPrefs.GetInt("UnlockedEnemies") < d + 1)

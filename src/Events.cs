@@ -533,6 +533,7 @@ public class Events : MonoBehaviour {
 	{
 		YourScore += 1;
 		Score_Text.text = "" + YourScore;
+		OnScreenTexts_MGR.Instance.checkForKillsText ();
 	}
 
 	/*********************************************************************************************************/

@@ -38,7 +38,7 @@ public class GameOver_hand : MonoBehaviour {
 				progressCheckPoint = EnemyAssetManager.Instance.d + 1;
 			}
 			if (Vector2.Distance(new Vector2(transform.position.x,0),new Vector2(CheckPoints[progressCheckPoint].transform.position.x,0)) > 1) {
-				transform.position = Vector2.MoveTowards (transform.position, new Vector3 (CheckPoints [progressCheckPoint-1].transform.position.x, CheckPoints [progressCheckPoint-1].transform.position.y, 0f), MovementSpeed * Time.deltaTime);
+				transform.position = Vector2.MoveTowards (transform.position, new Vector3 (CheckPoints [progressCheckPoint].transform.position.x, CheckPoints [progressCheckPoint].transform.position.y, 0f), MovementSpeed * Time.deltaTime);
 			}else{
 				print ("Reached checkpoint");
 				HandGO_Anim.SetBool ("GO_Idle", false);

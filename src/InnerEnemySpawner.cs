@@ -131,7 +131,6 @@ public class InnerEnemySpawner : MonoBehaviour {
 
 	public void checkforBoss(){
 		if (IsBoss) {
-			EnemyAssetManager.Instance.isBossActive = false;
 			EnemyAssetManager.Instance.CallNextEnemy_Directly ();
 		}
 	}

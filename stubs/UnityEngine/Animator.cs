@@ -17,7 +17,9 @@ namespace UnityEngine
 		List<ClipEvent> events = new List<ClipEvent>();
 		Dictionary<int, float> clocks = new Dictionary<int, float>();
 
-		// Registers a clip: after `after` seconds with `param` on (null: the entry clip, on while enabled), `method` is sent; again every `every` seconds if set.
+		// Registers a clip: after `after` seconds with `param` on (null: the entry clip, on while enabled; "!P": on while P is off,
+		// as a closing clip; "P&!Q": P on and Q off, a clip that a state like Death cuts short), `method` is sent; again every
+		// `every` seconds if set.
 		public Animator On(string param, float after, string method, float every = 0f, object argument = null)
 		{
 			events.Add(new ClipEvent { param = param, after = after, method = method, every = every, argument = argument });
@@ -36,7 +38,7 @@ namespace UnityEngine
 		public int GetInteger(string name) { return (int)Get(name); }
 		public void SetFloat(string name, float value) { values[name] = value; }
 		public float GetFloat(string name) { return Get(name); }
-		float Get(string name) { return name == null ? 1f : values.TryGetValue(name, out float v) ? v : 0f; }
+		float Get(string name) { return name == null ? 1f : name.Contains('&') ? (System.Array.TrueForAll(name.Split('&'), p => Get(p) != 0f) ? 1f : 0f) : name[0] == '!' ? (Get(name.Substring(1)) == 0f ? 1f : 0f) : values.TryGetValue(name, out float v) ? v : 0f; }
 
 		public IEnumerable<KeyValuePair<string, float>> Parameters { get { return values; } }
 

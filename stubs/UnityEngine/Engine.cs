@@ -304,6 +304,8 @@ namespace UnityEngine
 			if (v == null) return null;
 			if (v is Object uo) return map.TryGetValue(uo, out object mapped) ? mapped : uo;
 			Type t = v.GetType();
+			// A listener on a component inside the tree calls the clone's component, as Unity's persistent calls do.
+			if (v is Delegate d && d.Target is Object target && map.TryGetValue(target, out object copied)) return Delegate.CreateDelegate(t, copied, d.Method);
 			if (t.IsValueType || v is string || v is Delegate) return v;
 			if (map.TryGetValue(v, out object seen)) return seen;
 			if (v is Array a)

@@ -11,6 +11,7 @@ namespace UnityEngine
 		public Vector2 velocity;
 		public float gravityScale = 1f;
 		public float mass = 1f;
+		public float drag;
 		public bool simulated = true;
 		public bool isKinematic;
 		public bool freezeRotation;
@@ -80,7 +81,7 @@ namespace UnityEngine
 		public static Vector2 gravity = new Vector2(0, -9.81f);
 		static readonly Dictionary<(Collider2D, Collider2D), bool> contacts = new Dictionary<(Collider2D, Collider2D), bool>();
 
-		internal static void Clear() { contacts.Clear(); gravity = new Vector2(0, -9.81f); }
+		internal static void Clear() { contacts.Clear(); gravity = new Vector2(0, -9.81f); Physics.Clear(); }
 
 		static bool Live(Component c) { return c != null && !c.destroyed && c.gameObject.activeInHierarchy && (!(c is Behaviour b) || b.enabled); }
 
@@ -94,6 +95,7 @@ namespace UnityEngine
 				{
 					if (!body.simulated) continue;
 					if (!body.isKinematic) body.velocity += gravity * body.gravityScale * dt;
+					if (body.drag > 0) body.velocity *= 1f / (1f + dt * body.drag);
 					g.transform.position += (Vector3)(body.velocity * dt);
 				}
 				foreach (Collider2D c in g.GetComponents<Collider2D>()) if (c.enabled) colliders.Add(c);
@@ -126,6 +128,7 @@ namespace UnityEngine
 					Send(pair.Key, pair.Value ? "OnTriggerExit2D" : "OnCollisionExit2D", pair.Value);
 			contacts.Clear();
 			foreach (var pair in touching) contacts[pair.Key] = pair.Value;
+			Physics.Step(dt);
 		}
 
 		// A falling body that meets a collider with no body stands on its top.
@@ -165,10 +168,68 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
+		public bool useGravity = true;
+	}
+
+	public class BoxCollider : Behaviour
+	{
+		public Vector3 size = Vector3.one;
+		public Vector3 center;
 	}
 
 	public class Collision
 	{
 		public GameObject gameObject;
+	}
+
+	// 3D, plainer still: bodies fly (falling if useGravity); boxes that meet or part, one side with a
+	// body, send OnCollisionEnter/OnCollisionExit to both sides. Run after each 2D step.
+	public static class Physics
+	{
+		public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+		static HashSet<(BoxCollider, BoxCollider)> contacts = new HashSet<(BoxCollider, BoxCollider)>();
+
+		internal static void Clear() { contacts.Clear(); gravity = new Vector3(0, -9.81f, 0); }
+
+		internal static void Step(float dt)
+		{
+			var boxes = new List<BoxCollider>();
+			foreach (GameObject g in Engine.objects.ToArray())
+			{
+				if (!g.activeInHierarchy) continue;
+				foreach (Rigidbody body in g.GetComponents<Rigidbody>())
+				{
+					if (body.useGravity) body.velocity += gravity * dt;
+					g.transform.position += body.velocity * dt;
+				}
+				foreach (BoxCollider c in g.GetComponents<BoxCollider>()) if (c.enabled) boxes.Add(c);
+			}
+			var touching = new HashSet<(BoxCollider, BoxCollider)>();
+			for (int i = 0; i < boxes.Count; i++)
+				for (int j = i + 1; j < boxes.Count; j++)
+				{
+					BoxCollider a = boxes[i], b = boxes[j];
+					if (a.GetComponent<Rigidbody>() == null && b.GetComponent<Rigidbody>() == null) continue;
+					Vector3 d = a.transform.position + a.center - b.transform.position - b.center, reach = (a.size + b.size) / 2f;
+					if (Mathf.Abs(d.x) < reach.x && Mathf.Abs(d.y) < reach.y && Mathf.Abs(d.z) < reach.z) touching.Add((a, b));
+				}
+			foreach (var pair in touching) if (!contacts.Contains(pair)) Send(pair, "OnCollisionEnter");
+			foreach (var pair in contacts) if (!touching.Contains(pair)) Send(pair, "OnCollisionExit");
+			contacts = touching;
+		}
+
+		static void Send((BoxCollider, BoxCollider) pair, string message)
+		{
+			Deliver(pair.Item1, pair.Item2, message);
+			Deliver(pair.Item2, pair.Item1, message);
+		}
+
+		static void Deliver(BoxCollider self, BoxCollider other, string message)
+		{
+			if (self.destroyed || !self.gameObject.activeInHierarchy) return;
+			var hit = new Collision { gameObject = other.gameObject };
+			foreach (Component c in self.gameObject.components.ToArray())
+				if (c is MonoBehaviour mb && !mb.destroyed) Engine.Call(mb, message, hit);
+		}
 	}
 }
