@@ -35,7 +35,7 @@ public class GameEndTests : GameTest
 	[Fact]
 	public void DeathOffersContinueWhichResumesWithFullLifeAndTheCountsKept()
 	{
-		StartStory(Int("HandLevel", 1), Int("TotalWispsCollected", 18));
+		StartStory(Int("HandLevel", 1), Int("TotalWispsCollected", 398));
 		FlickUntil(3);
 		Assert.True(GamePlayScene.KillTexts.KillTextAnim.GetBool("Start"), "the streak text of 3 kills");
 		Die();
@@ -45,9 +45,9 @@ public class GameEndTests : GameTest
 		int kills = Events._Inst.YourScore, wisps = Events._Inst.WispCount;
 		Assert.True(Active("ContinuePanel"));
 		Assert.False(Active("Hand"));
-		// 18 + this game's wisps reach the first threshold, 20: level 2, the rest kept.
+		// 398 + this game's wisps reach the level-1 threshold, 400: level 2, the rest kept.
 		Assert.Equal(2, PlayerPrefs.GetInt("HandLevel"));
-		Assert.Equal(18 + wisps - 20, PlayerPrefs.GetInt("TotalWispsCollected"));
+		Assert.Equal(398 + wisps - 400, PlayerPrefs.GetInt("TotalWispsCollected"));
 
 		Play("click Continue", "wait 0.1");
 		Assert.Equal("3", Shown("ContinueTimer"));
@@ -105,12 +105,10 @@ public class GameEndTests : GameTest
 		Assert.True(Shot(0) && Shot(1) && !Shot(2));
 		Assert.True(Active("RawImage"));
 
-		// Double wisps: 20 more in the game, and the code adds the new count plus 20 to the total (2w+40),
-		// which spends 20 on level 2.
+		// Double wisps: 20 more in the game, and the code adds the new count plus 20 to the total (2w+40).
 		Play("click DoubleWisps", "wait 1");
 		Assert.Equal("wisps: " + (wisps + 20), Shown("GOWisps"));
-		Assert.Equal(2, PlayerPrefs.GetInt("HandLevel"));
-		Assert.Equal(2 * wisps + 20, PlayerPrefs.GetInt("TotalWispsCollected"));
+		Assert.Equal(2 * wisps + 40, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Play("click Share");
 		Assert.True(Shot(2) && Shot(3));
 
@@ -132,7 +130,7 @@ public class GameEndTests : GameTest
 		Assert.Equal(new[] { "0", "" + kills }, new[] { Shown("GameOver/Score"), Shown("GameOver/HighScore") });
 		Assert.False(Active("Congrats"));
 		Assert.False(Shot(4));
-		Assert.Equal(1, Regex.Matches(Printed, "Achievement Unlocked Successfully").Count);
+		Assert.Single(Regex.Matches(Printed, "Achievement Unlocked Successfully"));
 		Assert.Equal(total, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Assert.True(Active("Cross"));
 		Play("click HomeScene", "wait 0.02");

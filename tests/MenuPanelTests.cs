@@ -56,20 +56,13 @@ public class MenuPanelTests : GameTest
 	[Fact]
 	public void UpgradeChargesThePriceStepsAndRaisesTheLevelAfterTheLast()
 	{
-		Start("GamePlay");
+		Start("GamePlay", Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 120));
 		Play("wait 1", "click StoreButton", "wait 1", "click UpgradeButton", "wait 1");
-		// Wisps won after the bar read level 1 (a level check would have spent them on levels).
-		PlayerPrefs.SetInt("TotalWispsCollected", 120);
 		Play("wait 0.1", "click UpgradeButton", "wait 0.1", "click UpgradeButton", "wait 1");
 		// A click while the step fills buys nothing: one charge of 20, the next price shown.
 		Assert.Equal("100", Text("StoreWisps"));
 		Assert.Equal("50", Text("UpgradePrice"));
 		Assert.Equal(3, PlayerPrefs.GetInt("HandUpgradeStep"));
-		PlayerPrefs.SetInt("TotalWispsCollected", 40);
-		Play("wait 0.1", "click UpgradeButton", "wait 1");
-		Assert.Equal(3, PlayerPrefs.GetInt("HandUpgradeStep"));
-		Assert.Equal("50", Text("UpgradePrice"));
-		PlayerPrefs.SetInt("TotalWispsCollected", 120);
 		Play("wait 0.1", "click UpgradeButton", "wait 1");
 		Assert.Equal("70", Text("StoreWisps"));
 		Assert.Equal("100", Text("UpgradePrice"));

@@ -14,7 +14,7 @@ public class MenuTests : GameTest
 		Play("wait 2");
 		Assert.Equal("GamePlay", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal("level : 1", Find<Text>("HandLevel").text);
-		Assert.Equal("0 / 20 wisps", Find<Text>("XP").text);
+		Assert.Equal("0 / 400 wisps", Find<Text>("XP").text);
 		Assert.Equal("kills: 0", Find<Text>("MenuKills").text);
 		Assert.Equal(1, PlayerPrefs.GetInt("PPLoggedIn"));
 		Assert.Contains("OnInitialized: PASS", Printed);

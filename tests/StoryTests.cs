@@ -37,7 +37,7 @@ public class StoryTests : GameTest
 		Assert.False(grim.activeSelf);
 		Assert.Equal("1", Text("Kills"));
 		Assert.Equal("3", Text("WispCount"));
-		Assert.Equal("3 / 20 wisps", Text("GameXP"));
+		Assert.Equal("3 / 400 wisps", Text("GameXP"));
 		// The next one of the tier comes on.
 		Assert.True(Object("GrimEnemy2").activeSelf);
 		Assert.Equal("enemy_no=1", Text("EnemyNumber_Text"));
@@ -184,29 +184,29 @@ public class StoryTests : GameTest
 	[Fact]
 	public void WispsLevelTheHandInGameAndAtGameOver()
 	{
-		StartStory(0, Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 18));
+		StartStory(0, Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 398));
 		Until(() => Events._Inst.EnemyClassList.Count > 0);
 		Play("click Flick", "wait 2.5");
 		Assert.Equal("level : 2", Text("GameHandLevel"));
-		Assert.Equal("1 / 40 wisps", Text("GameXP"));
+		Assert.Equal("1 / 800 wisps", Text("GameXP"));
 		Until(() => Find<Button>("NoThanks") != null, 60);
 		Assert.Equal(2, PlayerPrefs.GetInt("HandLevel"));
 		Assert.Equal(1, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Play("click NoThanks", "wait 3", "click Home", "wait 2");
 		Assert.Equal("level : 2", Text("HandLevel"));
-		Assert.Equal("1 / 40 wisps", Text("XP"));
+		Assert.Equal("1 / 800 wisps", Text("XP"));
 		Assert.Equal("       : 120", Text("HealthStats"));
 	}
 
 	[Fact]
 	public void SavedWispsClimbSeveralThresholdsAndKeepTheRest()
 	{
-		Start("GamePlay", Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 70));
+		Start("GamePlay", Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 1250));
 		Play("wait 2");
 		Assert.Equal(3, PlayerPrefs.GetInt("HandLevel"));
-		Assert.Equal(10, PlayerPrefs.GetInt("TotalWispsCollected"));
+		Assert.Equal(50, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Assert.Equal("level : 3", Text("HandLevel"));
-		Assert.Equal("10 / 80 wisps", Text("XP"));
+		Assert.Equal("50 / 1600 wisps", Text("XP"));
 		Assert.Equal("    : 15", Text("FlickStats"));
 	}
 }

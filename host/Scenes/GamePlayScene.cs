@@ -117,7 +117,8 @@ public static partial class GamePlayScene
 			HandProperties.handProperties.Add(new HandProperty { HandMaxHealth = 100 * level, Hand_HealthUpgradeFactor = 20 * level, HandMaxDamage = 10 * level, HandDamage_UpgFactor = 2 * level, HandPunchDamage = 10 * level });
 			HandProperties.handProperties2.Add(new HandProperty2 { HandHealth = 80 + 20 * level, HandFlickDamage = 5 * level, HandPunchDamage = 10 * level });
 		}
-		HandProperties.XP_Thresholds = new List<float> { 10, 20, 40, 80, 160, 320, 640 };
+		// Large enough that a level-1 hand can hold the store's level-1 prices (20 to 200) before levelling up.
+		HandProperties.XP_Thresholds = new List<float> { 100, 400, 800, 1600, 3200, 6400, 12800, 25600 };
 		HandProperties.Ingame_LevelValueText = Obj("Ingame_LevelValueText", null, false);
 	}
 
