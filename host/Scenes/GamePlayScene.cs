@@ -184,7 +184,6 @@ public static partial class GamePlayScene
 		GameObject play = Obj("PlayPanel", Menu.DownPanel.gameObject);
 		Menu.Play = Anim(play);
 		Modes.PlayButton = Menu.Play;
-		bar.Bars.ForEach(b => b.transform.SetParent(energy.transform));
 		Button("Play", play, bar.CheckEnergyBar_Status, Sounds.Button_Sound);
 
 		GameObject sett = Obj("SettingsButtons", Menu.DownPanel.gameObject);

@@ -134,17 +134,6 @@ namespace UnityEngine
 			}
 			return default(T);
 		}
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			var tree = new List<GameObject>();
-			Engine.CollectTree(this, tree);
-			foreach (GameObject g in tree)
-				if (includeInactive || g.activeInHierarchy) list.AddRange(g.GetComponents<T>());
-			return list.ToArray();
-		}
-
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null); }
 		public void SendMessage(string methodName, object value)
@@ -165,10 +154,6 @@ namespace UnityEngine
 				if (g.tag == tag && g.activeInHierarchy) return g;
 			return null;
 		}
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			return Engine.objects.FindAll(g => g.tag == tag && g.activeInHierarchy).ToArray();
-		}
 	}
 
 	public class Component : Object
@@ -183,8 +168,6 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return _gameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return _gameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentInChildren<T>(includeInactive); }
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return _gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public bool CompareTag(string t) { return _gameObject.tag == t; }
 		public void SendMessage(string methodName) { _gameObject.SendMessage(methodName); }
 		internal virtual void EngineEnable() { }
 		internal virtual void EngineDisable() { }
@@ -204,7 +187,6 @@ namespace UnityEngine
 				if (gameObject != null && gameObject.activeInHierarchy) Engine.EnabledChanged(this, value);
 			}
 		}
-		public bool isActiveAndEnabled { get { return _enabled && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -236,10 +218,6 @@ namespace UnityEngine
 			foreach (Coroutine co in coroutines.ToArray())
 				if (co.root == routine) co.Stop();
 		}
-		public void StopAllCoroutines()
-		{
-			foreach (Coroutine co in coroutines.ToArray()) co.Stop();
-		}
 		public void Invoke(string methodName, float time)
 		{
 			StartCoroutine(InvokeLater(methodName, time));
@@ -251,7 +229,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Vector3 local;
 		internal Transform _parent;
@@ -274,8 +252,6 @@ namespace UnityEngine
 			get { return _parent == null ? local : _parent.position + local; }
 			set { local = _parent == null ? value : value - _parent.position; }
 		}
-		public Quaternion localRotation { get { return rotation; } set { rotation = value; } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 lossyScale
 		{
 			get
@@ -286,8 +262,6 @@ namespace UnityEngine
 			}
 		}
 		public Vector3 forward { get { return Rotate(new Vector3(0, 0, 1)); } }
-		public Vector3 right { get { return Rotate(new Vector3(1, 0, 0)); } }
-		public Vector3 up { get { return Rotate(new Vector3(0, 1, 0)); } }
 
 		Vector3 Rotate(Vector3 v)
 		{
@@ -301,12 +275,6 @@ namespace UnityEngine
 		public Transform root { get { return _parent == null ? this : _parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
-		public Transform Find(string n)
-		{
-			foreach (Transform c in children) if (c.gameObject.name == n) return c;
-			return null;
-		}
-		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)

@@ -124,8 +124,6 @@ namespace UnityEngine
 			return m;
 		}
 
-		public static bool HasMethod(MonoBehaviour mb, string name) { return Find(mb.GetType(), name, false) != null || Find(mb.GetType(), name, true) != null; }
-
 		// Sends a message by name, as Unity does: an exception is logged and the game goes on.
 		internal static object Call(MonoBehaviour mb, string name, object arg)
 		{
@@ -293,7 +291,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in k.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					if (f.IsInitOnly) continue;
-					bool serialized = (f.IsPublic && !f.IsNotSerialized) || f.IsDefined(typeof(SerializeField), false);
+					bool serialized = (f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false)) || f.IsDefined(typeof(SerializeField), false);
 					if (engineType || serialized) f.SetValue(to, CopyValue(f.GetValue(from), map));
 				}
 			if (from is Behaviour b) ((Behaviour)to).enabled = b.enabled;
@@ -329,7 +327,7 @@ namespace UnityEngine
 				foreach (DictionaryEntry e in dict) copy[e.Key] = CopyValue(e.Value, map);
 				return copy;
 			}
-			if (t.IsSerializable || t.IsDefined(typeof(SerializableAttribute), false))
+			if (t.IsDefined(typeof(SerializableAttribute), false))
 			{
 				object copy = t.GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(v, null);
 				map[v] = copy;
@@ -405,28 +403,22 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float time { get; private set; }
-		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
 		public static float timeScale = 1f;
 		public static float fixedDeltaTime = 0.02f;
-		public static float unscaledDeltaTime { get; private set; }
 		static float frameDelta;
 		internal static bool inFixedStep;
 		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-		public static float fixedTime { get { return time; } }
 
 		internal static void Advance(float seconds)
 		{
 			frameCount++;
-			unscaledDeltaTime = seconds;
-			unscaledTime += seconds;
 			frameDelta = seconds * timeScale;
 			time += frameDelta;
 		}
 		internal static void Reset()
 		{
-			time = 0; unscaledTime = 0; frameCount = 0; timeScale = 1f; frameDelta = 0; inFixedStep = false;
+			time = 0; frameCount = 0; timeScale = 1f; frameDelta = 0; inFixedStep = false;
 		}
 	}
 }

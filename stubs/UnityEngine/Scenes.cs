@@ -15,8 +15,6 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single, Additive }
-
 	public struct Scene
 	{
 		public string name { get; internal set; }
@@ -43,7 +41,6 @@ namespace UnityEngine.SceneManagement
 			loadingIndex = buildIndex;
 			return loading;
 		}
-		public static AsyncOperation LoadSceneAsync(string name) { return LoadSceneAsync(IndexOf(name)); }
 		static int loadingIndex;
 
 		static int IndexOf(string name)
