@@ -133,6 +133,14 @@ public class GameEndTests : GameTest
 		Assert.Single(Regex.Matches(Printed, "Achievement Unlocked Successfully"));
 		Assert.Equal(total, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Assert.True(Active("Cross"));
+
+		// Home, then the next game: the hand comes back in, and that game has its own kills and game over.
+		Play("click Home", "wait 1", "click Play", "wait 2", "click StoryStart");
+		FlickUntil(1);
+		Assert.True(Active("Hand"));
+		Die();
+		Play("wait 2.1", "click NoThanks", "wait 3");
+		Assert.Equal("kills: " + Events._Inst.YourScore, Shown("GOKills"));
 		Play("click HomeScene", "wait 0.02");
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 	}
@@ -184,6 +192,9 @@ public class GameEndTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Active("MenuCanvas"));
 		Assert.False(Active("PausePanel") || Active("InGameCanvas") || Active("Hand") || Active("EnemyAssetManager"));
+		Play("click Play", "wait 2", "click StoryStart");
+		FlickUntil(1);
+		Assert.True(Active("Hand"));
 	}
 
 	[Fact]

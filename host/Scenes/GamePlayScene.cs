@@ -127,8 +127,9 @@ public static partial class GamePlayScene
 		GameObject camParent = Obj("CamParent");
 		Menu = camParent.Add<MenuAnim>();
 		Entry.Cam_Parent = camParent;
-		// The camera's animator also plays the in-game panels' entry; its clip hands over to GameON.
-		Menu.CamParent = Anim(camParent).On("INGAMEUP", 0.5f, "GameON");
+		// The camera's animator also plays the in-game panels' entry; its clip hands over to GameON,
+		// and the game camera's clip ends by bringing the hand in.
+		Menu.CamParent = Anim(camParent).On("INGAMEUP", 0.5f, "GameON").On("GAMECAM", 0.5f, "CheckStartGame_Cond");
 		Menu.InGameUpperPanel = Menu.CamParent;
 
 		MenuCanvas = Obj("MenuCanvas");
