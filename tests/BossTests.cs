@@ -113,5 +113,16 @@ public class BossTests : GameTest
 		Assert.True(death.MoveForward);
 		Until(() => Events._Inst.EnemyClassList.Count > 0);
 		Assert.InRange(boss.transform.position.x, -5f, -3.5f);
+
+		// At the hand, its close attack (Attack2) hurts by its damage, and a fireball clip only by the fireball.
+		Animator anim = boss.GetComponent<Animator>();
+		float life = Life;
+		Until(() => !anim.GetBool("Attack2"), 2);
+		Assert.Equal(life - boss.GetComponent<Enemy_Behaviour>().DamageToHand, Life);
+		Until(() => anim.GetBool("Attack"), 6);
+		life = Life;
+		Until(() => !anim.GetBool("Attack"), 1);
+		Play("wait 0.5");
+		Assert.Equal(life - boss.GetComponent<FireBallManager>().FireBall_Damage, Life);
 	}
 }

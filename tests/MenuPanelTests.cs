@@ -156,7 +156,8 @@ public class MenuPanelTests : GameTest
 	public void CreditsScrollDownAndStopWhileTouched()
 	{
 		Start("GamePlay");
-		Play("wait 1", "click CreditsButton", "wait 1");
+		Play("wait 1", "click SettingsOpen", "wait 0.6", "click CreditsButton", "wait 1");
+		Assert.False(Object("Settings").activeSelf);
 		ScrollRect list = Find<ScrollRect>("CreditsList");
 		Assert.InRange(list.verticalNormalizedPosition, 0.7f, 0.8f);
 		Play("click CreditsTouchDown", "wait 1");

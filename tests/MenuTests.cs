@@ -37,6 +37,11 @@ public class MenuTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
 		Assert.False(Object("OffLine_Music").activeSelf);
 		Assert.False(Find<AudioSource>("MenuBG").mute);
+
+		Play("click SettingsOpen", "wait 0.6");
+		Assert.True(Object("Settings").activeSelf);
+		Play("click SettingsBack", "wait 0.6");
+		Assert.False(Object("Settings").activeSelf);
 	}
 
 	[Fact]
@@ -88,9 +93,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void EnergyCatchesUpOneStepPerTenSecondsAway()
 	{
-		Start("GamePlay", Float("InitialStep", 3), Float("TAD", Now - 35));
+		Start("GamePlay", Float("InitialStep", 3), Float("TAD", Now - 37));
 		Play("wait 0.1");
-		Assert.InRange(EnergyBar.Instance.currentStep, 6f, 7f);
+		// Three steps for 37 s away, one for the refill that was due; the next is due in the same 10 s.
+		Assert.Equal(7f, EnergyBar.Instance.currentStep);
+		Assert.InRange(PlayerPrefs.GetFloat("TAD") - Now, 9f, 10f);
+		Assert.Equal("0:9", Find<Text>("EnergyTimer7").text);
 	}
 
 	[Fact]

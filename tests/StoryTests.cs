@@ -151,6 +151,8 @@ public class StoryTests : GameTest
 		Assert.False(Object("HandShield").activeSelf);
 		Play("click Flick", "wait 0.5");
 		Assert.Equal(25, Events._Inst.GetRage());
+		Assert.Equal(0.25f, Find<Image>("RageFill").fillAmount);
+		Assert.Equal(1f, Find<Image>("PunchFill").fillAmount);
 		Assert.Contains("SHIELD ACTIVATED", Play("swipe down"));
 		Assert.True(Object("HandShield").activeSelf);
 		Assert.Equal(0, Events._Inst.GetRage());

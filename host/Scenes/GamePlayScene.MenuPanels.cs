@@ -117,10 +117,10 @@ public static partial class GamePlayScene
 		}
 	}
 
-	// Opened from the settings buttons; the list scrolls by itself, held still while touched.
+	// Opened from the Settings screen; the list scrolls by itself, held still while touched.
 	static void MenuCredits()
 	{
-		Button("CreditsButton", Menu.Sett.gameObject, Menu.CreditsOn, Sounds.Button_Sound);
+		Button("CreditsButton", Menu.Settings, Menu.CreditsOn, Sounds.Button_Sound);
 		GameObject panel = Menu.Credits;
 		Menu.CreditsPanel.On("!CREDITS", 0.5f, "Off");
 		panel.Add<SettingsOpt>();

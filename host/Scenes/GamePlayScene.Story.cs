@@ -63,10 +63,11 @@ public static partial class GamePlayScene
 		GameObject e = Obj(name, null, true, tag);
 		e.Add<Rigidbody2D>(b => { b.drag = 4; b.freezeRotation = true; });
 		Box(e, 1, 2);
-		// Attack: hurt the hand, then wait the attack rate; hit: turn back; death (which cuts both short): wisps,
-		// sound, removal.
-		Anim(e).On(Attack, 0.5f, "DamageHandLife").On(Attack, 0.6f, "Calculate_AttackRate")
-			.On("Hit&!Death", 0.5f, "TurnEnemyBack")
+		// Attack: hurt the hand (a ranged boss's Attack is its fireball clip, which hurts only by its fireballs),
+		// then wait the attack rate; hit: turn back; death (which cuts both short): wisps, sound, removal.
+		Animator anim = Anim(e);
+		if (type != Enemy_Behaviour.CharacterType.BossRanged) anim.On(Attack, 0.5f, "DamageHandLife");
+		anim.On(Attack, 0.6f, "Calculate_AttackRate").On("Hit&!Death", 0.5f, "TurnEnemyBack")
 			.On("Death", 0.3f, "GenerateWisp").On("Death", 0.3f, "PlayDeath_Sound").On("Death", 1f, "DestroyEnemy");
 		Enemy_Behaviour enemy = e.Add<Enemy_Behaviour>();
 		enemy.CharType = type;

@@ -164,7 +164,7 @@ public static partial class GamePlayScene
 		bar.energyFill = Picture("EnergyFill", energy);
 		bar.speed = 0.5f;
 		bar.totalSteps = 10;
-		bar.TimeToAdd = 60;
+		bar.TimeToAdd = 10;
 		bar.Bars = new List<GameObject>();
 		for (int i = 1; i <= 10; i++) bar.Bars.Add(Label("EnergyTimer" + i, energy, "", false).gameObject);
 
@@ -210,6 +210,7 @@ public static partial class GamePlayScene
 		Toggle sfxToggle = Obj("SfxToggle", sfx).Add<Toggle>(t => t.isOn = false);
 		sfxToggle.onValueChanged.AddListener(Menu.bool_changed2);
 		sfxToggle.onValueChanged.AddListener(on => Sounds.Update_Music_Settings());
+		Button("SettingsOpen", sett, Menu.SettingsOn, Sounds.Button_Sound);
 
 		GameObject leaderboard = Obj("LeaderBoardButtons", Menu.DownPanel.gameObject);
 		Menu.LeaderBoard = Anim(leaderboard);
@@ -234,7 +235,10 @@ public static partial class GamePlayScene
 		Menu.Credits = Obj("Credits", null, false);
 		Menu.CreditsPanel = Anim(Menu.Credits);
 		Menu.Settings = Obj("Settings", null, false);
-		Menu.SettingsPanel = Anim(Menu.Settings);
+		// The Settings screen, which holds the Credits button, goes at the end of its closing clip.
+		Menu.SettingsPanel = Anim(Menu.Settings).On("!SETTDOWN", 0.5f, "Off");
+		Menu.Settings.Add<SettingsOpt>();
+		Button("SettingsBack", Menu.Settings, Menu.SettingsOff, Sounds.Button_Sound);
 		Menu.cardPanel = Obj("CardPanel", null, false);
 		Menu.CardPlacementCanvas = Obj("CardPlacementCanvas", null, false);
 		Menu.StoryPanel = AnimObj("StoryPanel", null);
@@ -293,7 +297,7 @@ public static partial class GamePlayScene
 		Rage.MinLimit = 5;
 		Rage.UpgradeFact = 1;
 		Events.PunchButton = Button("PunchButton", Rage.punchFill.gameObject, Events.PunchAnimOn).gameObject;
-		Events.PowerUpImage = Rage.punchFill;
+		Events.PowerUpImage = Picture("RageFill", InGameLower);
 		Rage.levitateFill = Picture("LevitateFill", InGameLower);
 		Rage.levitateButton = Button("LevitateButton", Rage.levitateFill.gameObject, Events.LevitateAnimOn);
 		Rage.shieldFill = Picture("ShieldFill", InGameLower);
