@@ -40,9 +40,9 @@ public class ValueManager : MonoBehaviour {
             if(!valuesManager[i].activeInHierarchy)
             {
                 tempvalueReturn = valuesManager[i];
-                tempvalueReturn.GetComponentInChildren<Text>().text = reqText;
+                tempvalueReturn.GetComponentInChildren<Text>(true).text = reqText;
                 tempvalueReturn.transform.position = SpawnPosition.transform.position;
-                tempvalueReturn.GetComponentInChildren<Text>().fontSize = fontSize;
+                tempvalueReturn.GetComponentInChildren<Text>(true).fontSize = fontSize;
                 tempvalueReturn.gameObject.SetActive(true);
                 break;
             }

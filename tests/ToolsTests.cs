@@ -159,6 +159,13 @@ public class ToolsTests : GameTest
 		Assert.Equal(5, values.valuesManager.Count);
 		Assert.All(values.valuesManager, v => Assert.Equal("ValuePopups", v.transform.parent.gameObject.name));
 		Assert.All(values.valuesManager, v => Assert.False(v.activeSelf));
+		GameObject one = values.GetAValueManager(Object("HandEntry_Pos"), "+3", 30), two = values.GetAValueManager(Object("HandPreEntry_Pos"), "+5", 40);
+		Assert.NotSame(one, two);
+		Assert.Equal(new[] { "+3", "+5" }, new[] { one.GetComponentInChildren<Text>().text, two.GetComponentInChildren<Text>().text });
+		Assert.Equal(40, two.GetComponentInChildren<Text>().fontSize);
+		Assert.Equal(new[] { -6f, -12f }, new[] { one.transform.position.x, two.transform.position.x });
+		for (int i = 0; i < 3; i++) Assert.NotNull(values.GetAValueManager(one, "+1", 30));
+		Assert.Null(values.GetAValueManager(one, "+1", 30));
 		// Past its pad, the falling 3D body faces straight down.
 		Assert.True(Vector3.Distance(Object("RotationArrow").transform.forward, new Vector3(0, -1, 0)) < 0.01f);
 	}

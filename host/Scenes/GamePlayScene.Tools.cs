@@ -66,7 +66,7 @@ public static partial class GamePlayScene
 		values.valuePoolSize = 5;
 		values.valuesManager = new List<GameObject>();
 		values.values = new List<GameObject>();
-		values.Holder = Obj("ValuePopups", InGameCanvas);
+		values.Holder = Obj("ValuePopups");
 
 		// A 3D body falls through its pad; once past it, it turns to face its fall.
 		Obj("RotationPad").At(20, 0).Add<BoxCollider>();
