@@ -13,11 +13,12 @@ public class Loading : MonoBehaviour
 	public GameObject NextButton;
 
 	/// <summary>
-	/// Loads build index 1 asynchronously as soon as this scene starts.
+	/// Loads build index 1 asynchronously as soon as this scene starts; it switches in on Next.
 	/// </summary>
 	IEnumerator Start()
 	{
 		async = SceneManager.LoadSceneAsync (1);
+		async.allowSceneActivation = false;
 		yield return async;
 	}
 

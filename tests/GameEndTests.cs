@@ -218,7 +218,7 @@ public class GameEndTests : GameTest
 		Play("wait 2", "click PauseButton", "click RestartGame", "wait 0.02");
 		Assert.Equal("Loading", SceneManager.GetActiveScene().name);
 		Assert.Equal(1, Time.timeScale);
-		Play("wait 3");
+		Play("wait 3", "click NextButton", "wait 0.1");
 		Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
 		Play("click Play", "wait 2", "click StoryStart");
 		Die();

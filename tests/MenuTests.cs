@@ -12,6 +12,10 @@ public class MenuTests : GameTest
 		string printed = Play("wait 0.1");
 		Assert.Contains("Loaded : 0.3", printed);
 		Play("wait 2");
+		// The load holds at 0.9 until Next lets the scene switch in.
+		Assert.Equal("Loading", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Assert.Equal(0.9f, Find<Image>("SkullFill").fillAmount, 3);
+		Play("click NextButton", "wait 2");
 		Assert.Equal("GamePlay", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
 		Assert.Equal("level : 1", Find<Text>("HandLevel").text);
 		Assert.Equal("0 / 400 wisps", Find<Text>("XP").text);
