@@ -155,6 +155,9 @@ public class BarUpgrade : MonoBehaviour {
                 
                 stopOffset = 0;
                 calculateStepOffset();
+                // The bar empties on the next click (PowerUpgrade.setFill); a relaunch starts the new
+                // level at step 0.
+                PlayerPrefs.SetFloat("CS", 0);
 			}
 		}
 
@@ -215,9 +218,9 @@ public class BarUpgrade : MonoBehaviour {
 
                             Sounds_Manager.Instance.Upgrade_Sound();
 
-                            // WC is recomputed from the stored total minus the price; the stored
-                            // total is not written here.
+                            // WC is the stored total minus the price, and is stored as the new total.
                             WC = PlayerPrefs.GetInt("TotalWispsCollected") - D1[decCount];
+                            PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
                             
                             if (disCount <= 4)
                             {
@@ -246,6 +249,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D2[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D2[decCount]);
 
 						// At the last index both counters return to 0, so the next level starts at
@@ -272,6 +276,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D3[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D3[decCount]);
 
 						if (disCount == 4) {
@@ -295,6 +300,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D4[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D4[decCount]);
 
 						if (disCount == 4) {
@@ -318,6 +324,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D5[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D5[decCount]);
 
 						if (disCount == 4) {
@@ -341,6 +348,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D6[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D6[decCount]);
 
 						if (disCount == 4) {
@@ -364,6 +372,7 @@ public class BarUpgrade : MonoBehaviour {
 						Sounds_Manager.Instance.Upgrade_Sound();
 
 						WC = PlayerPrefs.GetInt("TotalWispsCollected") - D7[decCount];
+						PlayerPrefs.SetInt("TotalWispsCollected", (int)WC);
 						PlayerPrefs.SetFloat("Price", D7[decCount]);
 
 						if (disCount == 4) {

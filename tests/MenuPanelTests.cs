@@ -56,22 +56,25 @@ public class MenuPanelTests : GameTest
 	[Fact]
 	public void UpgradeChargesThePriceStepsAndRaisesTheLevelAfterTheLast()
 	{
-		Start("GamePlay", Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 120));
+		Start("GamePlay", Int("HandLevel", 1), Int("FirstInit", 1), Int("TotalWispsCollected", 390));
 		Play("wait 1", "click StoreButton", "wait 1", "click UpgradeButton", "wait 1");
 		Play("wait 0.1", "click UpgradeButton", "wait 0.1", "click UpgradeButton", "wait 1");
 		// A click while the step fills buys nothing: one charge of 20, the next price shown.
-		Assert.Equal("100", Text("StoreWisps"));
+		Assert.Equal("370", Text("StoreWisps"));
 		Assert.Equal("50", Text("UpgradePrice"));
 		Assert.Equal(3, PlayerPrefs.GetInt("HandUpgradeStep"));
 		Play("wait 0.1", "click UpgradeButton", "wait 1");
-		Assert.Equal("70", Text("StoreWisps"));
+		Assert.Equal("320", Text("StoreWisps"));
 		Assert.Equal("100", Text("UpgradePrice"));
 		Assert.Equal(1, PlayerPrefs.GetInt("HandLevel"));
 		Play("click UpgradeButton", "wait 1.5");
-		Assert.Equal("20", Text("StoreWisps"));
+		Assert.Equal("220", Text("StoreWisps"));
+		Assert.Equal(220, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Assert.Equal("200", Text("UpgradePrice"));
 		Assert.Equal(2, PlayerPrefs.GetInt("HandLevel"));
 		Assert.Equal(0, PlayerPrefs.GetInt("HandUpgradeStep"));
+		// The saved step too, so that a relaunch starts the new level at its first step.
+		Assert.Equal(0f, PlayerPrefs.GetFloat("CS"));
 		// The next click empties the bar and the power bar rises to the new level.
 		Assert.InRange(Fill("PowerFill"), 0.14f, 0.17f);
 		Play("click UpgradeButton", "wait 1");
