@@ -81,16 +81,15 @@ public class EnergyBar : MonoBehaviour
     void Start()
     {
         Instance = this;
-        // Times are seconds since midnight from TimeOfDay, not absolute timestamps, so any
-        // comparison that spans midnight goes wrong, e.g. a TAD of 86390 checked after 00:00:20
-        // (20 s) reads as not yet due.
+        // Times are seconds since midnight from TimeOfDay, so they are compared through SinceTAD,
+        // which reads them across midnight.
         s = DateTime.Now.TimeOfDay;
         stemp = (float)s.TotalSeconds;
         PlayerPrefs.SetFloat("StartTime", stemp);
 
         // Seconds left until the next refill, which drives the countdown text. It is negative when
         // the due time has already passed.
-        addTime2 = PlayerPrefs.GetFloat("TAD") - PlayerPrefs.GetFloat("StartTime");
+        addTime2 = -SinceTAD(PlayerPrefs.GetFloat("StartTime"));
         currentStep = PlayerPrefs.GetFloat("InitialStep");
         barFilled = false;
 
@@ -105,9 +104,9 @@ public class EnergyBar : MonoBehaviour
         // Offline catch-up: one step for every full 10 s elapsed since "TAD", capped at 100 s, so
         // at most 10 steps. For example, 37 s elapsed adds 3 steps. It applies only when the saved
         // step is 11 or less.
-        if (PlayerPrefs.GetFloat("StartTime") >= PlayerPrefs.GetFloat("TAD") )
+        if (SinceTAD(PlayerPrefs.GetFloat("StartTime")) >= 0)
         {
-            timeDiff = PlayerPrefs.GetFloat("StartTime") - PlayerPrefs.GetFloat("TAD");
+            timeDiff = SinceTAD(PlayerPrefs.GetFloat("StartTime"));
             if (timeDiff >= 10f && PlayerPrefs.GetFloat("InitialStep") <= 11)
             {
                 if (timeDiff > 100.0f)
@@ -148,17 +147,27 @@ public class EnergyBar : MonoBehaviour
     void CalculateEqual()
     {
 
-        if (currentTime >= PlayerPrefs.GetFloat("TAD"))
+        if (SinceTAD(currentTime) >= 0)
         {
             equal = true;
             barFilled = true;
             setFill();
 
         }
-        else if (currentTime < PlayerPrefs.GetFloat("TAD"))
+        else if (SinceTAD(currentTime) < 0)
         {
             equal = false;
         }
+    }
+
+    /// <summary>
+    /// Seconds since "TAD" on the day's clock, negative while it is still ahead. A due time is set at
+    /// most TimeToAdd seconds ahead, so one further ahead fell due on an earlier day.
+    /// </summary>
+    float SinceTAD(float time)
+    {
+        float since = (time - PlayerPrefs.GetFloat("TAD") + 86400f) % 86400f;
+        return since >= 86400f - TimeToAdd ? since - 86400f : since;
     }
 
     void CalculateTime()
@@ -233,7 +242,7 @@ public class EnergyBar : MonoBehaviour
             PlayerPrefs.SetFloat("FT1", ft);
             addTime2 = PlayerPrefs.GetFloat("FT1");
 
-            timeAgain = filledTime + addTime2;
+            timeAgain = (filledTime + addTime2) % 86400f;
             PlayerPrefs.SetFloat("TAD", timeAgain);
 
 
@@ -279,7 +288,7 @@ public class EnergyBar : MonoBehaviour
 
             // After spending energy, the next refill is due TimeToAdd seconds after the moment the
             // drain finished.
-            timeAgain2 = PlayerPrefs.GetFloat("Deplete") + addTime2;
+            timeAgain2 = (PlayerPrefs.GetFloat("Deplete") + addTime2) % 86400f;
             PlayerPrefs.SetFloat("TAD", timeAgain2);
 
 

@@ -76,7 +76,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PlaySpendsOneEnergyStepThenStartsThePlayTransition()
 	{
-		Start("GamePlay", Float("InitialStep", 5), Float("TAD", Now + 30));
+		Start("GamePlay", Float("InitialStep", 5), Float("TAD", Now + 8));
 		Play("wait 1");
 		Assert.StartsWith("0:", Find<Text>("EnergyTimer5").text);
 		Play("click Play", "wait 3");
@@ -88,7 +88,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void PlayWithOneStepLeftStaysInTheMenu()
 	{
-		Start("GamePlay", Float("InitialStep", 1), Float("TAD", Now + 30));
+		Start("GamePlay", Float("InitialStep", 1), Float("TAD", Now + 8));
 		Play("wait 1", "click Play", "wait 3");
 		Assert.Equal(1f, EnergyBar.Instance.currentStep);
 		Assert.False(Object("InGameCanvas").activeSelf);
@@ -103,6 +103,10 @@ public class MenuTests : GameTest
 		Assert.Equal(7f, EnergyBar.Instance.currentStep);
 		Assert.InRange(PlayerPrefs.GetFloat("TAD") - Now, 9f, 10f);
 		Assert.Equal("0:9", Find<Text>("EnergyTimer7").text);
+		// A due time further ahead than TimeToAdd is yesterday's, seen after midnight: the full catch-up.
+		Start("GamePlay", Float("InitialStep", 3), Float("TAD", (Now + 3600) % 86400));
+		Play("wait 0.1");
+		Assert.Equal(11f, EnergyBar.Instance.currentStep);
 	}
 
 	[Fact]
