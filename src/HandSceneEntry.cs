@@ -52,15 +52,20 @@ public class HandSceneEntry : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-		// FirstRun is set to 1 just before the test, so this block runs on every Start.
+		// FirstRun is set to 1 just before the test, so this block runs on every Start; the saved
+		// choices are seeded only on the first launch, before FirstRun was ever saved.
+		bool firstLaunch = !PlayerPrefs.HasKey ("FirstRun");
 		PlayerPrefs.SetInt ("FirstRun",1);
 		// Assigned in Start, so Instance is unset until this object's Start has run.
 		Instance = this;
 		if (PlayerPrefs.GetInt ("FirstRun") == 1) 
 		{
-			PlayerPrefs.SetInt ("HandUpgradeStep", 1);
-			PlayerPrefs.SetInt ("Music",1);
-			PlayerPrefs.SetInt ("Sfx",1);
+			if (firstLaunch) 
+			{
+				PlayerPrefs.SetInt ("HandUpgradeStep", 1);
+				PlayerPrefs.SetInt ("Music",1);
+				PlayerPrefs.SetInt ("Sfx",1);
+			}
 
 			gameCamReady = true;
 			Cam_Parent.GetComponent<MenuAnim> ().GameStarted ();

@@ -38,6 +38,13 @@ public abstract class GameTest : IDisposable
 		Shell.Start(scene);
 	}
 
+	// Starts the player again on the same save, as after quitting.
+	protected void Relaunch(string scene = "GamePlay")
+	{
+		PlayerPrefs.Save();
+		Shell.Start(scene);
+	}
+
 	// Plays command lines; returns what was printed meanwhile.
 	protected string Play(params string[] lines)
 	{

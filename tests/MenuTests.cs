@@ -41,6 +41,11 @@ public class MenuTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
 		Assert.False(Object("OffLine_Music").activeSelf);
 		Assert.False(Find<AudioSource>("MenuBG").mute);
+		// A relaunch keeps the saved choices.
+		Relaunch();
+		Play("wait 1");
+		Assert.Equal(0, PlayerPrefs.GetInt("Sfx"));
+		Assert.True(Object("OffLine_SFX").activeSelf);
 
 		Play("click SettingsOpen", "wait 0.6");
 		Assert.True(Object("Settings").activeSelf);
