@@ -15,8 +15,6 @@ public class AdScriptTest : MonoBehaviour {
 	public void ContinueGame () {
 		// Set before the hand is enabled again, so the endless timer goes on.
 		Events._Inst.ContinuingGame = true;
-		// These were added to the saved total at game over.
-		Events._Inst.inGame_Wisps = 0;
 
 		if (ModeChanger.instance.StoryMode) {
 			Events._Inst.Continue_ClearScreen ();

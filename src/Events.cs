@@ -322,9 +322,10 @@ public class Events : MonoBehaviour {
 		yield return new WaitForSeconds (2f);
 		MenuAnim.Instance.disableIngame_UI ();
 		ContinuePanel.SetActive (true);
-		// Adds this run's wisps to the saved total; inGame_Wisps is not cleared here, so a second
-		// game over without ResetTempKills adds them again.
+		// Adds this run's wisps to the saved total, then clears them, so that a later game over adds
+		// only the wisps gathered since.
 		PlayerPrefs.SetInt ("TotalWispsCollected", PlayerPrefs.GetInt("TotalWispsCollected") + inGame_Wisps);
+		inGame_Wisps = 0;
 		WispNKills_Mgr.Instance.UpdateWisps ();
 
 		HandPropertiesManager.Instance.CheckForLevel_UP ();
@@ -366,6 +367,7 @@ public class Events : MonoBehaviour {
 		ParticleSystem_Handler.Instance.HandShield.gameObject.SetActive (true);
 		// Using the shield spends the whole power meter.
 		PowerPunchF = 0;
+		StartCoroutine (deactivateShield ());
 	}
 	IEnumerator deactivateShield()
 	{

@@ -63,7 +63,7 @@ public class GameOver_Events : MonoBehaviour {
 		WispText_CountUp.startCountUp = true;
 		Events._Inst.WispCount = Events._Inst.WispCount + 20;
 
-		PlayerPrefs.SetInt ("TotalWispsCollected", (PlayerPrefs.GetInt ("TotalWispsCollected") + (Events._Inst.WispCount + 20)));
+		PlayerPrefs.SetInt ("TotalWispsCollected", (PlayerPrefs.GetInt ("TotalWispsCollected") + 20));
 		WispNKills_Mgr.Instance.UpdateWisps ();
 		HandPropertiesManager.Instance.CheckForLevel_UP ();
 	}

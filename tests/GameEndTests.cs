@@ -105,10 +105,10 @@ public class GameEndTests : GameTest
 		Assert.True(Shot(0) && Shot(1) && !Shot(2));
 		Assert.True(Active("RawImage"));
 
-		// Double wisps: 20 more in the game, and the code adds the new count plus 20 to the total (2w+40).
+		// Double wisps: 20 more, in the game and in the total.
 		Play("click DoubleWisps", "wait 1");
 		Assert.Equal("wisps: " + (wisps + 20), Shown("GOWisps"));
-		Assert.Equal(2 * wisps + 40, PlayerPrefs.GetInt("TotalWispsCollected"));
+		Assert.Equal(wisps + 20, PlayerPrefs.GetInt("TotalWispsCollected"));
 		Play("click Share");
 		Assert.True(Shot(2) && Shot(3));
 

@@ -157,6 +157,10 @@ public class StoryTests : GameTest
 		Assert.True(Object("HandShield").activeSelf);
 		Assert.Equal(0, Events._Inst.GetRage());
 		Assert.DoesNotContain("PUNCH", Play("swipe left"));
+		// The shield lasts its time.
+		Play("wait 3.1");
+		Assert.False(Object("HandShield").activeSelf);
+		Assert.False(Events._Inst.IsShieldOn);
 	}
 
 	[Fact]
