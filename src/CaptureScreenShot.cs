@@ -33,9 +33,8 @@ public class CaptureScreenShot : MonoBehaviour
     // Hold S to take a screenshot
     void Update()
     {
-        // GetKey is true on every frame the key is held. Holding S therefore captures once per
-        // frame and starts a new TurnOnQuad each time.
-        if (Input.GetKey(KeyCode.S))
+        // GetKeyDown is true only on the frame the key goes down, so a press captures once.
+        if (Input.GetKeyDown(KeyCode.S))
         {
             ScreenCapture();
         }
@@ -105,7 +104,8 @@ public class CaptureScreenShot : MonoBehaviour
                 print("Reading Daaata");
                 // Application.CaptureScreenshot writes the file after this call returns, so the
                 // previous capture, n-1, is read instead. With files 0 to 4 present, 5 is
-                // requested and 4 is shown.
+                // requested and 4 is shown. On the first capture there is none yet, and the quad
+                // keeps its texture until TurnOnQuad.
                 if (Application.platform == RuntimePlatform.Android)
                 {
                     if (n > 0)
@@ -120,6 +120,8 @@ public class CaptureScreenShot : MonoBehaviour
                 }
                 else
                     filename = basedir + (n - 1) + ".png";
+                if (!File.Exists(filename))
+                    break;
                 fileData = File.ReadAllBytes(filename);
                 tex = new Texture2D(2, 2);
                 TempQuad.gameObject.GetComponent<RawImage>().material.mainTexture = tex;

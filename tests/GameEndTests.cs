@@ -201,8 +201,8 @@ public class GameEndTests : GameTest
 	public void KeySSavesAScreenshotAndShowsItOnTheQuad()
 	{
 		Start("GamePlay");
-		Play("wait 1", "hold S 0.02");
-		Assert.True(Shot(0));
+		Play("wait 1", "hold S 0.2");
+		Assert.True(Shot(0) && !Shot(1));
 		Assert.False(Active("RawImage"));
 		Play("wait 1.1");
 		Assert.True(Active("RawImage"));
