@@ -286,6 +286,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [4].color = Items.CardStories[4].color;
 			Items.CardInformation [4].font = Items.CardStories[4].font;
 			Items.CardInformation [4].lineSpacing = Items.CardStories[4].lineSpacing;
+			Items.CardInformation [4].fontSize = Items.CardStories[4].fontSize;
+			Items.CardInformation [4].alignment = Items.CardStories[4].alignment;
 			Items.Ability [4].gameObject.SetActive (true);
 			Items.CardVideoButtons [4].gameObject.SetActive (false);
 		} 
@@ -297,6 +299,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [4].color = Items.CardStories[4].color;
 			Items.CardInformation [4].font = Items.CardStories[4].font;
 			Items.CardInformation [4].lineSpacing = Items.CardStories[4].lineSpacing;
+			Items.CardInformation [4].fontSize = Items.CardStories[4].fontSize;
+			Items.CardInformation [4].alignment = Items.CardStories[4].alignment;
 			Items.Ability [4].gameObject.SetActive (false);
 			Items.CardVideoButtons [4].gameObject.SetActive (true);
 		} 
@@ -304,11 +308,9 @@ public class CardBehaviour : MonoBehaviour
 		{
 			Items.Locks [4].gameObject.SetActive (true);
 			Items.Bio [4].gameObject.SetActive (false);
-			// Only this branch sets fontSize and alignment, here and in the other locked branches.
-			// The watched and unwatched branches leave both as they are, so after a card unlocks
-			// the text keeps size 100 and MiddleCenter until something else resets them. The
-			// leading spaces are part of the displayed string and shift the word within the
-			// centred box.
+			// The locked branches set size 100 and MiddleCenter; the watched and unwatched branches
+			// take both back from the story text once the card unlocks. The leading spaces are part
+			// of the displayed string and shift the word within the centred box.
 			Items.CardInformation [4].text = "                                   Locked";
 			Items.CardInformation [4].color = Items.CardStories [4].color;
 			Items.CardInformation [4].fontSize = 100;
@@ -327,6 +329,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [5].color = Items.CardStories[5].color;
 			Items.CardInformation [5].font = Items.CardStories[5].font;
 			Items.CardInformation [5].lineSpacing = Items.CardStories[5].lineSpacing;
+			Items.CardInformation [5].fontSize = Items.CardStories[5].fontSize;
+			Items.CardInformation [5].alignment = Items.CardStories[5].alignment;
 			Items.Ability [5].gameObject.SetActive (true);
 			Items.CardVideoButtons [5].gameObject.SetActive (false);
 		}
@@ -338,6 +342,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [5].color = Items.CardStories[5].color;
 			Items.CardInformation [5].font = Items.CardStories[5].font;
 			Items.CardInformation [5].lineSpacing = Items.CardStories[5].lineSpacing;
+			Items.CardInformation [5].fontSize = Items.CardStories[5].fontSize;
+			Items.CardInformation [5].alignment = Items.CardStories[5].alignment;
 			Items.Ability [5].gameObject.SetActive (false);
 			Items.CardVideoButtons [5].gameObject.SetActive (true);
 		} 
@@ -363,6 +369,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [6].color = Items.CardStories[6].color;
 			Items.CardInformation [6].font = Items.CardStories[6].font;
 			Items.CardInformation [6].lineSpacing = Items.CardStories[6].lineSpacing;
+			Items.CardInformation [6].fontSize = Items.CardStories[6].fontSize;
+			Items.CardInformation [6].alignment = Items.CardStories[6].alignment;
 			Items.Ability [6].gameObject.SetActive (true);
 			Items.CardVideoButtons [6].gameObject.SetActive (false);
 		} 
@@ -374,6 +382,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [6].color = Items.CardStories[6].color;
 			Items.CardInformation [6].font = Items.CardStories[6].font;
 			Items.CardInformation [6].lineSpacing = Items.CardStories[6].lineSpacing;
+			Items.CardInformation [6].fontSize = Items.CardStories[6].fontSize;
+			Items.CardInformation [6].alignment = Items.CardStories[6].alignment;
 			Items.Ability [6].gameObject.SetActive (false);
 			Items.CardVideoButtons [6].gameObject.SetActive (true);
 		} 
@@ -399,6 +409,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [7].color = Items.CardStories[7].color;
 			Items.CardInformation [7].font = Items.CardStories[7].font;
 			Items.CardInformation [7].lineSpacing = Items.CardStories[7].lineSpacing;
+			Items.CardInformation [7].fontSize = Items.CardStories[7].fontSize;
+			Items.CardInformation [7].alignment = Items.CardStories[7].alignment;
 			Items.Ability [7].gameObject.SetActive (true);
 			Items.CardVideoButtons [7].gameObject.SetActive (false);
 		}
@@ -410,6 +422,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [7].color = Items.CardStories[7].color;
 			Items.CardInformation [7].font = Items.CardStories[7].font;
 			Items.CardInformation [7].lineSpacing = Items.CardStories[7].lineSpacing;
+			Items.CardInformation [7].fontSize = Items.CardStories[7].fontSize;
+			Items.CardInformation [7].alignment = Items.CardStories[7].alignment;
 			Items.Ability [7].gameObject.SetActive (false);
 			Items.CardVideoButtons [7].gameObject.SetActive (true);
 		} 
@@ -435,6 +449,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [8].color = Items.CardStories[8].color;
 			Items.CardInformation [8].font = Items.CardStories[8].font;
 			Items.CardInformation [8].lineSpacing = Items.CardStories[8].lineSpacing;
+			Items.CardInformation [8].fontSize = Items.CardStories[8].fontSize;
+			Items.CardInformation [8].alignment = Items.CardStories[8].alignment;
 			Items.Ability [8].gameObject.SetActive (true);
 			Items.CardVideoButtons [8].gameObject.SetActive (false);
 		}
@@ -446,6 +462,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [8].color = Items.CardStories[8].color;
 			Items.CardInformation [8].font = Items.CardStories[8].font;
 			Items.CardInformation [8].lineSpacing = Items.CardStories[8].lineSpacing;
+			Items.CardInformation [8].fontSize = Items.CardStories[8].fontSize;
+			Items.CardInformation [8].alignment = Items.CardStories[8].alignment;
 			Items.Ability [8].gameObject.SetActive (false);
 			Items.CardVideoButtons [8].gameObject.SetActive (true);
 		} 
@@ -471,6 +489,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [9].color = Items.CardStories[9].color;
 			Items.CardInformation [9].font = Items.CardStories[9].font;
 			Items.CardInformation [9].lineSpacing = Items.CardStories[9].lineSpacing;
+			Items.CardInformation [9].fontSize = Items.CardStories[9].fontSize;
+			Items.CardInformation [9].alignment = Items.CardStories[9].alignment;
 			Items.Ability [9].gameObject.SetActive (true);
 			Items.CardVideoButtons [9].gameObject.SetActive (false);
 		}
@@ -482,6 +502,8 @@ public class CardBehaviour : MonoBehaviour
 			Items.CardInformation [9].color = Items.CardStories[9].color;
 			Items.CardInformation [9].font = Items.CardStories[9].font;
 			Items.CardInformation [9].lineSpacing = Items.CardStories[9].lineSpacing;
+			Items.CardInformation [9].fontSize = Items.CardStories[9].fontSize;
+			Items.CardInformation [9].alignment = Items.CardStories[9].alignment;
 			Items.Ability [9].gameObject.SetActive (false);
 			Items.CardVideoButtons [9].gameObject.SetActive (true);
 		} 

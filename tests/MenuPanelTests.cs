@@ -149,6 +149,7 @@ public class MenuPanelTests : GameTest
 		Play("wait 0.1");
 		Assert.StartsWith("Watch a video to know how the “Death”", Text("Card10/Info"));
 		Assert.True(Object("Card10/UnlockedFace").activeSelf);
+		Assert.NotEqual(100, Find<Text>("Card10/Info").fontSize);
 		PlayerPrefs.SetInt("UnlockedEnemies", 1);
 		Play("wait 0.1");
 		Assert.EndsWith(" Locked", Text("Card5/Info"));
