@@ -226,7 +226,8 @@ public class HandPropertiesManager : MonoBehaviour
 	/// </summary>
 	public void UpdateGameXP_FillBar()
 	{
-		if (currentXP_Game < currentXP_ThresholdGame) 
+		// At the top level the bar only fills.
+		if (currentXP_Game < currentXP_ThresholdGame || HandLevel >= XP_Thresholds.Count - 1) 
 		{
 			GameXP_FillBar.fillAmount = ((float)currentXP_Game / currentXP_ThresholdGame);
 			GameXP_Text.text = string.Empty+currentXP_Game+" / "+currentXP_ThresholdGame+ " wisps";
@@ -243,7 +244,6 @@ public class HandPropertiesManager : MonoBehaviour
 			currentXP_Game = 0;
 			currentXP = 0;
 
-			// XP_Thresholds must have an entry for the new level or this throws.
 			currentXP_ThresholdGame = XP_Thresholds [HandLevel];
 
 			if(HandLevel > 0)
@@ -279,8 +279,8 @@ public class HandPropertiesManager : MonoBehaviour
 		if (tempcurrentXP >= XP_Thresholds [temp_CheckCounter]) 
 		{
 			// The "> 0" test ends the loop when XP is 0, so a zero threshold cannot make it spin
-			// forever.
-			while (tempcurrentXP >= XP_Thresholds [temp_CheckCounter] && tempcurrentXP > 0)
+			// forever; the top level, the last threshold's index, is not passed.
+			while (temp_CheckCounter < XP_Thresholds.Count - 1 && tempcurrentXP >= XP_Thresholds [temp_CheckCounter] && tempcurrentXP > 0)
 			{
 				// The cast truncates fractional thresholds before subtracting.
 				tempcurrentXP = tempcurrentXP - (int)XP_Thresholds [temp_CheckCounter];

@@ -214,5 +214,11 @@ public class StoryTests : GameTest
 		Assert.Equal("level : 3", Text("HandLevel"));
 		Assert.Equal("50 / 1600 wisps", Text("XP"));
 		Assert.Equal("    : 15", Text("FlickStats"));
+		// At the top level the rest stays, however large.
+		Start("GamePlay", Int("HandLevel", 6), Int("FirstInit", 1), Int("TotalWispsCollected", 40000));
+		Play("wait 2");
+		Assert.Equal(7, PlayerPrefs.GetInt("HandLevel"));
+		Assert.Equal(27200, PlayerPrefs.GetInt("TotalWispsCollected"));
+		Assert.Equal("level : 7", Text("HandLevel"));
 	}
 }

@@ -112,7 +112,7 @@ public static partial class GamePlayScene
 		HandProperties = Obj("HandPropertiesManager").Add<HandPropertiesManager>();
 		HandProperties.handProperties = new List<HandProperty>();
 		HandProperties.handProperties2 = new List<HandProperty2>();
-		for (int level = 1; level <= 6; level++)
+		for (int level = 1; level <= 7; level++)
 		{
 			HandProperties.handProperties.Add(new HandProperty { HandMaxHealth = 100 * level, Hand_HealthUpgradeFactor = 20 * level, HandMaxDamage = 10 * level, HandDamage_UpgFactor = 2 * level, HandPunchDamage = 10 * level });
 			HandProperties.handProperties2.Add(new HandProperty2 { HandHealth = 80 + 20 * level, HandFlickDamage = 5 * level, HandPunchDamage = 10 * level });
