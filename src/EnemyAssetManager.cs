@@ -162,6 +162,7 @@ public class EnemyAssetManager : MonoBehaviour
             {
                 // Any group still spawning is cancelled so two groups never share tempEnemyNumber.
                 StopCoroutine(MultiEnTime_Routine);
+                tempEnemyNumber = 0;
             }
             MultiEnTime_Routine = StartCoroutine(multiEnemyTimeGap());
         }
@@ -319,8 +320,8 @@ public class EnemyAssetManager : MonoBehaviour
     private IEnumerator waitForDifficulty_Change()
     {
         yield return new WaitForSeconds(2f);
-        //difficulty ++
-        d += 1;
+        //difficulty ++, the last tier goes on at its start
+        d = Mathf.Clamp(d + 1, 0, D.Count - 1);
         // UnlockedEnemies stores the highest tier number reached (d + 1) and only ever rises.
         if (PlayerPrefs.GetInt("UnlockedEnemies") < d + 1)
         {
@@ -343,8 +344,8 @@ public class EnemyAssetManager : MonoBehaviour
         // change so d is not raised twice.
         yield return new WaitForSeconds(5f);
         isBossActive = false;
-        //difficulty ++
-        d += 1;
+        //difficulty ++, the last tier goes on at its start
+        d = Mathf.Clamp(d + 1, 0, D.Count - 1);
         if (PlayerPrefs.GetInt("UnlockedEnemies") < d + 1)
         {
             PlayerPrefs.SetInt("UnlockedEnemies", d + 1);

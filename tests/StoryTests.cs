@@ -164,6 +164,21 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
+	public void GFetchesAWholeGroupAnewAndTheLastTierStartsAgain()
+	{
+		// The last tier opens with a group of three grims, 1.5 s apart.
+		StartStory(5);
+		Until(() => Object("GrimEnemy1").activeSelf);
+		Play("hold G 0.02", "wait 3.5");
+		Assert.True(Object("GrimEnemy4").activeSelf);
+		// Then a fat one; after it the tier comes round again.
+		for (int i = 0; i < 120 && PlayerPrefs.GetInt("UnlockedEnemies") == 0; i++) Play("wait 0.3", "click Flick");
+		Assert.Equal(6, PlayerPrefs.GetInt("UnlockedEnemies"));
+		Assert.Equal(5, EnemyAssetManager.Instance.d);
+		Until(() => Object("GrimEnemy1").activeSelf);
+	}
+
+	[Fact]
 	public void FirstStoryGameRunsTheTutorial()
 	{
 		Start("GamePlay");
