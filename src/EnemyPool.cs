@@ -120,9 +120,8 @@ public class EnemyPool : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Type 1 is placed and parented under SpawnPos but left inactive, and it is still inactive, so
-	/// a second call can hand back the same object; type 2 is activated here and stays in its pool
-	/// parent. Other type numbers do nothing.
+	/// Type 1 is placed, parented under SpawnPos and activated; type 2 is activated here and stays in
+	/// its pool parent. Other type numbers do nothing.
 	/// </summary>
 	public void GetFireBall(Transform SpawnPos,int fireballtype)
 	{
@@ -134,6 +133,7 @@ public class EnemyPool : MonoBehaviour {
 					fireball_List [i].transform.position = SpawnPos.position;
 					fireball_List [i].transform.SetParent (SpawnPos);
 					fireball_List [i].transform.rotation = SpawnPos.transform.rotation;
+					fireball_List [i].SetActive (true);
 					break;
 				}
 			}

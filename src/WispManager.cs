@@ -37,9 +37,10 @@ public class WispManager : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		// getWisp returns null when no wisp is idle, and that null is still added to the list.
+		// getWisp returns null when no wisp is idle; only a wisp is added.
 		if(tempSelectedWisps.Count < wispsNumber) {
-			tempSelectedWisps.Add(getWisp());
+			WispFunctionality wisp = getWisp();
+			if(wisp != null) tempSelectedWisps.Add(wisp);
 		}else {
 			if(!calOnce) {
 				calc_OddEven();
@@ -55,6 +56,7 @@ public class WispManager : MonoBehaviour {
 				tempWispSel = wisps[i].GetComponent<WispFunctionality>();
 				tempWispSel.HandPosition = hand.transform;
 				tempWispSel.SpawnPoint = spawnPoint.transform;
+				tempWispSel.transform.position = spawnPoint.transform.position;
 				tempWispSel.gameObject.SetActive(true);
 				break;
 			}
