@@ -206,13 +206,13 @@ public class HandPropertiesManager : MonoBehaviour
 		GameHandHealth_Stats.text =  "       : " + currentHandHealth.ToString();
 		GameHandPunch_Stats.text = "     : " + currentPunchDamage.ToString ();
 		GameHandFlick_Stats.text = "    : " + currentHandDamage.ToString ();
-		if (check_Counter <= 0)
+		if (HandLevel <= 0)
 			GameHandLevel_Text.text = "level : " + (HandLevel + 1);
 		else
 			GameHandLevel_Text.text = "level : " + HandLevel;
 
-		GameXP_FillBar.fillAmount = (float)currentXP / XP_Thresholds [check_Counter];
-		GameXP_Text.text = "" + currentXP.ToString () + " / " + XP_Thresholds[check_Counter].ToString() + " wisps";
+		GameXP_FillBar.fillAmount = (float)currentXP / XP_Thresholds [HandLevel];
+		GameXP_Text.text = "" + currentXP.ToString () + " / " + XP_Thresholds[HandLevel].ToString() + " wisps";
 
 		currentXP_Game = currentXP;
 		// HandLevel equals check_Counter after CheckForLevel_UP, so this is the same threshold
