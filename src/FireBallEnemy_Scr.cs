@@ -59,6 +59,7 @@ public class FireBallEnemy_Scr : MonoBehaviour {
     {
         stopMoving = false;
         fireBallEnemy_Jump = false;
+        rig_body.freezeRotation = true;
         transform.rotation = new Quaternion(0, 0, 0, 1);
     }
 
@@ -123,9 +124,8 @@ public class FireBallEnemy_Scr : MonoBehaviour {
 		}
 
 		if (Col.gameObject.tag == "FireBallOnHand") {
-			// Removes the oldest queued fireball, not necessarily this one.
 			if (Events._Inst.FireBallEnemies.Count > 0)
-				Events._Inst.FireBallEnemies.RemoveAt (0);
+				Events._Inst.FireBallEnemies.Remove (this);
 				
 			GenerateParticle ();
 			Events._Inst.SpawnedEnemyList.Remove (this.gameObject);
