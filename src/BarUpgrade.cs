@@ -87,11 +87,11 @@ public class BarUpgrade : MonoBehaviour {
         }
 
 		upClicked = true;
-		wallet.text = "" + walletCount;
 		// Counters start past D1[0], which is 0, so the first charged price is D1[1].
 		decCount = 1;
 		disCount = 2;
 		walletCount = 2000;
+		wallet.text = "" + walletCount;
 	}
 	
 	// Update is called once per frame
