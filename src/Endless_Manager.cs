@@ -381,8 +381,7 @@ public class Endless_Manager : MonoBehaviour
 
     private IEnumerator Update_FireBallEnemySpawnParam()
     {
-        // Waits on the basic interval, not Fireball_basictimeGap_DecInterval.
-        yield return new WaitForSeconds(basictimeGap_DecInterval);
+        yield return new WaitForSeconds(Fireball_basictimeGap_DecInterval);
         if (Fireball_Enemy_TimeGap > Fireball_basic_MinTimeGap)
         {
             Fireball_Enemy_TimeGap -= Fireball_basictimeGap_DecFact;
