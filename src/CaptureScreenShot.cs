@@ -64,7 +64,7 @@ public class CaptureScreenShot : MonoBehaviour
             fileData = File.ReadAllBytes("Screenshot.png");
             // The 2x2 size is a placeholder, and LoadImage resizes the texture to fit the image.
             // If Screenshot.png is missing, the quad is shown with its previous texture.
-            tex = new Texture2D(2, 2);
+            if (tex == null) tex = new Texture2D(2, 2);
             TempQuad.gameObject.GetComponent<RawImage>().material.mainTexture = tex;
             tex.LoadImage(fileData);
         }
@@ -123,7 +123,7 @@ public class CaptureScreenShot : MonoBehaviour
                 if (!File.Exists(filename))
                     break;
                 fileData = File.ReadAllBytes(filename);
-                tex = new Texture2D(2, 2);
+                if (tex == null) tex = new Texture2D(2, 2);
                 TempQuad.gameObject.GetComponent<RawImage>().material.mainTexture = tex;
                 tex.LoadImage(fileData);
                 print("Read Daaata");
