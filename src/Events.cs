@@ -395,17 +395,17 @@ public class Events : MonoBehaviour {
 	}
 	public void Punch()
 	{
-		ShowTheMessage ();
+		startPunch ();
 	}
 
 	public void PunchButtonf(bool DoIt)															// To Manipulate Punch action
 	{
 		if (DoIt) {
-			ShowTheMessage ();
+			startPunch ();
 		}
 		PowerPunchF = 0;
 	}
-	void ShowTheMessage()
+	void startPunch()
 	{
 		startEnemyPunchBack = true;
 

@@ -15,7 +15,7 @@ public class Trajectory
         float a =  Physics2D.gravity.magnitude;                     
         float z = Mathf.Abs( target.y - origin.y+offsetY);                
 
-        float distance_y = Mathf.Abs(target.x - origin.x);          //horizontal distance as a positive number
+        float distance_x = Mathf.Abs(target.x - origin.x);          //horizontal distance as a positive number
 
         float velocity_y = 0,velocity_x = 0, target_time = 0;       //reset 
        
@@ -36,7 +36,7 @@ public class Trajectory
 
             target_time = velocity_y / a;
 
-            velocity_x = distance_y / target_time;
+            velocity_x = distance_x / target_time;
 
         }
         else if(target.y - origin.y < -1f) //below
@@ -46,18 +46,18 @@ public class Trajectory
         
             target_time = Mathf.Sqrt(2 * (z / a));
 
-            velocity_x = (distance_y / target_time);
+            velocity_x = (distance_x / target_time);
             
         }
         else
         {
             // Height dx/4 gives a 45° launch with vx equal to vy; dx=8 gives about 6.26 for both.
-            z = distance_y / 4;
+            z = distance_x / 4;
             velocity_y = Mathf.Sqrt(2 * a * z);// normal
 
             target_time = 2 * velocity_y / a  ;
 
-            velocity_x = distance_y / target_time;// normal
+            velocity_x = distance_x / target_time;// normal
         }
 
         if(velocity_y == 0 && velocity_x == 0)
