@@ -27,7 +27,7 @@ public class EncripScript : MonoBehaviour {
         for (int i = 0; i < original.Length; i++)
         {
             char CharToHappilyEn = OriginalChars[i];
-            int Gambo = (int)CharToHappilyEn;
+            int Gambo = CharToHappilyEn;
             Gambo += EnKey[KeyIndex];
             CharToHappilyEn = (char)Gambo;
             EncriptedChunk += CharToHappilyEn;
@@ -53,7 +53,7 @@ public class EncripScript : MonoBehaviour {
         for (int i = 0; i < original.Length; i++)
         {
             char CharToSadlyDec = OriginalChars[i];
-            int Gambo = (int)CharToSadlyDec;
+            int Gambo = CharToSadlyDec;
             Gambo -= EnKey[KeyIndex];
             CharToSadlyDec = (char)Gambo;
             DeCrippled += CharToSadlyDec;

@@ -183,7 +183,7 @@ public class HandPropertiesManager : MonoBehaviour
 			// XP_Thresholds is indexed by the level itself, not level-1, so it needs one more
 			// entry than the top level. Example: level 2, 30 wisps, threshold 100 gives a fill of
 			// 0.3.
-			XP_FillBar.fillAmount = (float)currentXP / XP_Thresholds [check_Counter];
+			XP_FillBar.fillAmount = currentXP / XP_Thresholds [check_Counter];
 			XP_Text.text = "" + currentXP.ToString () + " / " + XP_Thresholds [check_Counter].ToString () + " wisps";
 
 		}
@@ -211,7 +211,7 @@ public class HandPropertiesManager : MonoBehaviour
 		else
 			GameHandLevel_Text.text = "level : " + HandLevel;
 
-		GameXP_FillBar.fillAmount = (float)currentXP / XP_Thresholds [HandLevel];
+		GameXP_FillBar.fillAmount = currentXP / XP_Thresholds [HandLevel];
 		GameXP_Text.text = "" + currentXP.ToString () + " / " + XP_Thresholds[HandLevel].ToString() + " wisps";
 
 		currentXP_Game = currentXP;
@@ -229,7 +229,7 @@ public class HandPropertiesManager : MonoBehaviour
 		// At the top level the bar only fills.
 		if (currentXP_Game < currentXP_ThresholdGame || HandLevel >= XP_Thresholds.Count - 1) 
 		{
-			GameXP_FillBar.fillAmount = ((float)currentXP_Game / currentXP_ThresholdGame);
+			GameXP_FillBar.fillAmount = (currentXP_Game / currentXP_ThresholdGame);
 			GameXP_Text.text = string.Empty+currentXP_Game+" / "+currentXP_ThresholdGame+ " wisps";
 
 		} 
@@ -318,7 +318,7 @@ public class HandPropertiesManager : MonoBehaviour
 		else
 			HandLevel_Text.text = "level : " + (check_Counter).ToString ();
 
-		XP_FillBar.fillAmount = ((float)currentXP) / XP_Thresholds [check_Counter];
+		XP_FillBar.fillAmount = currentXP / XP_Thresholds [check_Counter];
 		XP_Text.text = ""+currentXP.ToString()+" / "+XP_Thresholds [check_Counter].ToString() + " wisps";
 	}
 

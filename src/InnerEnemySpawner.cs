@@ -72,7 +72,7 @@ public class InnerEnemySpawner : MonoBehaviour {
 	void UpdateHealthEvent(){
 		if(eventHealthCounter < EnemyAssetManager.Instance.D[EnemyAssetManager.Instance.d].Stroyline_Difficulty[EnemyId].nextEventHealthFact.Count){
 			CurrentHealthEvent = (int)EnemyAssetManager.Instance.D[EnemyAssetManager.Instance.d].Stroyline_Difficulty[EnemyId].nextEventHealthFact[eventHealthCounter];
-			innerEnemyReq_Count = (int)EnemyAssetManager.Instance.D[EnemyAssetManager.Instance.d].Stroyline_Difficulty[EnemyId].ChoosingWindow[eventHealthCounter];
+			innerEnemyReq_Count = EnemyAssetManager.Instance.D[EnemyAssetManager.Instance.d].Stroyline_Difficulty[EnemyId].ChoosingWindow[eventHealthCounter];
 		}else{
 			doneInnerEnemies = true;
 		}

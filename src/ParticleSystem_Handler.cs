@@ -68,7 +68,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 				GameObject A_particle;
 				// Pooled copies are parented to this object so they share its lifetime and stay
 				// out of the scene root.
-				A_particle = Instantiate (DarAura_Puff, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (DarAura_Puff, this.transform.position, this.transform.rotation);
 				DarAura_Puff_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -77,7 +77,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Crystal Drake Puff
 			if (CrystalDrake_Puff != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (CrystalDrake_Puff, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (CrystalDrake_Puff, this.transform.position, this.transform.rotation);
 				CrystalDrake_Puff_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -86,7 +86,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Cut Throat Puff
 			if (CutThroat_Puff != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (CutThroat_Puff, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (CutThroat_Puff, this.transform.position, this.transform.rotation);
 				CutThroat_Puff_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -95,7 +95,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Death Puff
 			if (Death_Puff != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (Death_Puff, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (Death_Puff, this.transform.position, this.transform.rotation);
 				Death_Puff_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -104,7 +104,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Pool Boss Hit Fireball
 			if (Hit_BossFireball != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (Hit_BossFireball, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (Hit_BossFireball, this.transform.position, this.transform.rotation);
 				Hit_BossFireball_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -113,7 +113,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Enemy Hit Fireball
 			if (Hit_EnemyFireball != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (Hit_EnemyFireball, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (Hit_EnemyFireball, this.transform.position, this.transform.rotation);
 				Hit_EnemyFireball_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);
@@ -122,7 +122,7 @@ public class ParticleSystem_Handler : MonoBehaviour {
 			// Boss Skull Particle
 			if (Boss_SkullParticle != null) {
 				GameObject A_particle;
-				A_particle = Instantiate (Boss_SkullParticle, this.transform.position, this.transform.rotation) as GameObject;
+				A_particle = Instantiate (Boss_SkullParticle, this.transform.position, this.transform.rotation);
 				Boss_SkullParticle_List.Add (A_particle);
 				A_particle.transform.SetParent(this.gameObject.transform);
 				A_particle.SetActive (false);

@@ -25,7 +25,7 @@ public class PoolManager : MonoBehaviour {
 			// Blue Enemy
 			if (Enemy != null) {
 				GameObject Temp_Enemy;
-				Temp_Enemy = Instantiate (Enemy, this.transform.position, this.transform.rotation) as GameObject;
+				Temp_Enemy = Instantiate (Enemy, this.transform.position, this.transform.rotation);
 				Temp_Enemy.SetActive (false);
 				Enemy_List.Add (Temp_Enemy);
 				// Numbered from 1, so with poolSize 3 the copies are named after the prefab plus
