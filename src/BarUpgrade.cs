@@ -179,9 +179,7 @@ public class BarUpgrade : MonoBehaviour {
     /// </summary>
     public float calculateStart_StopOffSet(float step) {
         print("STEP="+step);
-            float answer = (1f / totalSteps) * step;
-
-        return answer;
+        return (1f / totalSteps) * step;
     }
 
     /// <summary>

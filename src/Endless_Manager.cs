@@ -263,8 +263,7 @@ public class Endless_Manager : MonoBehaviour
         FetchBasicEnemyProperties();
         // EnemyPools is indexed by enum value, so it must have an entry for every EnemyID used.
         Temp = EnemyPools[EnemyID].GetAPrefab();
-        InnerEnemySpawner tempInnerEnemySpwn = Temp.GetComponent<InnerEnemySpawner>();
-        AssignTheEnemyProperties(tempInnerEnemySpwn);
+        AssignTheEnemyProperties(Temp.GetComponent<InnerEnemySpawner>());
 
         if (Temp != null)
         {
@@ -294,8 +293,7 @@ public class Endless_Manager : MonoBehaviour
         // The wait comes first, so the first fireball enemy arrives only after one full gap.
         yield return new WaitForSeconds(Fireball_Enemy_TimeGap);
         Temp = EnemyPools[FireBall_EnemyID].GetAPrefab();
-        InnerEnemySpawner tempInnerEnemySpwn = Temp.GetComponent<InnerEnemySpawner>();
-        AssignTheFireball_EnemyProperties(tempInnerEnemySpwn);
+        AssignTheFireball_EnemyProperties(Temp.GetComponent<InnerEnemySpawner>());
         
         if (Temp != null)
         {
@@ -323,8 +321,7 @@ public class Endless_Manager : MonoBehaviour
         yield return new WaitForSeconds(BossEnemy_TimeGap * 60);
         FetchBoss_1_EnemyProperties();
         Temp_2 = EnemyPools[EnemyID].GetAPrefab();
-        InnerEnemySpawner tempInnerEnemySpwn2 = Temp_2.GetComponent<InnerEnemySpawner>();
-        AssignTheEnemyProperties(tempInnerEnemySpwn2);
+        AssignTheEnemyProperties(Temp_2.GetComponent<InnerEnemySpawner>());
 
         if (Temp_2 != null)
         {

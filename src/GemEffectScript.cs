@@ -24,8 +24,7 @@ public class GemEffectScript : MonoBehaviour
         iTween.ScaleTo(TempGem, Vector3.one, 1.0f);
         // Integer Random.Range excludes its upper bound, giving 0 to 2. DestinationPosition needs
         // at least three entries.
-        int Rand = Random.Range(0, 3);
-        iTween.MoveTo(TempGem, DestinationPosition[Rand].transform.position, 1.0f);
+        iTween.MoveTo(TempGem, DestinationPosition[Random.Range(0, 3)].transform.position, 1.0f);
     }
 
     public void AddGems(GameObject GO, Vector3 pos)

@@ -11,8 +11,7 @@ public class ProgressBar : MonoBehaviour
 
 void Start()
     {
-        RectTransform trans = gameObject.GetComponent < RectTransform >();
-        width = trans.rect.width / 3;
+        width = gameObject.GetComponent < RectTransform >().rect.width / 3;
         Debug.Log("Width :" + width);
     }
 }
